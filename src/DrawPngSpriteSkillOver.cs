@@ -1,0 +1,43 @@
+/*
+ * Plays the six SkillOver frames once, 0.2 s apart, while the game or death state is active, then
+ * destroys its object.
+ */
+using System;
+using UnityEngine;
+
+public class DrawPngSpriteSkillOver : MonoBehaviour
+{
+	public UISprite SkillOverSprite;
+
+	private int i;
+
+	private string[] thisName = new string[]
+	{
+		"SkillOver01",
+		"SkillOver02",
+		"SkillOver03",
+		"SkillOver04",
+		"SkillOver05",
+		"SkillOver06"
+	};
+
+	private void Start()
+	{
+		base.InvokeRepeating("SkillOverView", 0f, 0.2f);
+	}
+
+	private void SkillOverView()
+	{
+		if (StateMain.OnGame || StateMain.OnDeath)
+		{
+			this.SkillOverSprite.spriteName = this.thisName[this.i++ % 6];
+			// The seventh call shows SkillOver01 again and raises i to 7, which ends the
+			// animation.
+			if (this.i > 6)
+			{
+				base.CancelInvoke("SkillOverView");
+				UnityEngine.Object.Destroy(base.gameObject);
+			}
+		}
+	}
+}

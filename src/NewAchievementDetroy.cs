@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class NewAchievementDetroy : MonoBehaviour {
+	public void ReverseAchievement()
+	{
+		GetComponent<TweenScale>().PlayReverse();
+	}
+}

@@ -1,0 +1,72 @@
+using UnityEngine;
+using System.Collections.Generic;
+
+
+public class SetingControl : MonoBehaviour
+{
+    public UISlider m_Music;
+    public UISlider m_Sound;
+    public GameObject m_MusicButton;
+    public GameObject m_SoundButton;
+
+    public AudioSource m_BackgroundMusic;
+    public UIPlaySound[] m_NoFind;
+    public UIPlaySound[] m_NoFind2;
+    private List<UIPlaySound> m_UIPSList = new List<UIPlaySound>();
+
+    public float temps4Start;
+    void Start()
+    {
+        float tem = m_Music.value;
+        Debug.Log(tem+"**SetingControl Start*"+temps4Start+"**"+m_BackgroundMusic.volume);
+        UIPlaySound[] m_UIPS = GameObject.FindObjectsOfType<UIPlaySound>();
+        
+        for (int i = 0; i < m_NoFind.Length; i++)
+        {
+            m_UIPSList.Add(m_NoFind[i]);
+        }
+        m_Sound.value = PlayerPrefs.GetFloat("sound");
+        m_BackgroundMusic.volume = m_Music.value;
+        for (int i = 0; i < m_UIPS.Length; i++)
+        {
+            m_UIPSList.Add(m_UIPS[i]);
+        }
+        for (int i = 0; i < m_UIPSList.Count; i++)
+        {
+           m_UIPSList[i].volume= m_Sound.value;
+        }
+        for (int i = 0; i < m_NoFind2.Length; i++)
+        {
+            m_NoFind2[i].volume = m_Sound.value;
+        }
+    }
+    public void PlayMusic()
+    {
+        if (m_BackgroundMusic.volume > 0 && !m_BackgroundMusic.isPlaying)
+        {
+            m_BackgroundMusic.Play();
+        }
+    }
+    public void OnMusicChangeEvent()
+    {
+        m_BackgroundMusic.volume = m_Music.value;
+        PlayerPrefs.SetFloat("musci", m_Music.value);
+        Invoke("PlayMusciWait",0.6f);
+        Debug.Log("------------OnMusicChangeEvent");
+    } 
+    private void PlayMusciWait()
+    {
+        float tem = m_Music.value;
+        float p = PlayerPrefs.GetFloat("musci");
+        m_BackgroundMusic.volume = p;
+        Debug.Log(tem + "**PlayMusciWait*" + p + "**" + m_BackgroundMusic.volume);
+    }
+    public void OnSoundChangeEvent()
+    {
+        PlayerPrefs.SetFloat("sound",m_Sound.value);
+        for (int i = 0; i < m_UIPSList.Count; i++)
+        {
+            m_UIPSList[i].volume = m_Sound.value;
+        }
+    }
+}
