@@ -7,7 +7,6 @@
  * reach the same keys by string for callers that hold no instance.
  */
 using UnityEngine;
-using PathologicalGames;
 
 public class AchievementSituation : MonoBehaviour
 {

@@ -31,9 +31,9 @@ public class AttackEffect : MonoBehaviour {
     //连续播放每一种玩家部分的技能的动画
     void AttackEffectView()
     {
-        // The index wraps by modulo and the destroy check runs after the sprite is set, so the
-        // three c frames show c01, c02, c03, c01 before the object is destroyed.
-        SkillWaitSprite.spriteName = effect[thisName++ % thisLength];
+        // The index stops at the last frame and the destroy check runs after the sprite is set, so
+        // the three c frames show c01, c02, c03, and c03 stays until the object is destroyed.
+        SkillWaitSprite.spriteName = effect[System.Math.Min(thisName++, thisLength - 1)];
         if (thisName > thisLength)
         {
             Destroy(gameObject);

@@ -1,6 +1,7 @@
 /*
- * Applies the saved "sound" preference to the game-over screen's effect sources and to every
- * UIPlaySound found at Start. SetSoundValue changes them later. Music volume is never set here.
+ * Applies the saved "musci" preference to m_MusicSources and the saved "sound" preference to the
+ * game-over screen's effect sources and to every UIPlaySound found at Start. SetSoundValue changes
+ * the sound ones later.
  */
 using System;
 using UnityEngine;
@@ -21,6 +22,7 @@ public class AudioGameOverControl : MonoBehaviour
 	{
 		// Overwrites any array assigned in the inspector with the components found in the scene.
 		this.m_UIPS = UnityEngine.Object.FindObjectsOfType<UIPlaySound>();
+		this.m_MusicValue = PlayerPrefs.GetFloat("musci");
 		this.m_SoundValue = PlayerPrefs.GetFloat("sound");
 		Debug.Log("找到的音频数量：" + this.m_UIPS.Length);
 		for (int i = 0; i < this.m_UIPS.Length; i++)
@@ -32,6 +34,7 @@ public class AudioGameOverControl : MonoBehaviour
 
 	private void SetAudioValue()
 	{
+		this.m_MusicSources.volume = this.m_MusicValue;
 		for (int i = 0; i < this.m_SoundSources.Length; i++)
 		{
 			this.m_SoundSources[i].volume = this.m_SoundValue;

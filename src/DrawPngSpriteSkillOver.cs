@@ -30,8 +30,8 @@ public class DrawPngSpriteSkillOver : MonoBehaviour
 	{
 		if (StateMain.OnGame || StateMain.OnDeath)
 		{
-			this.SkillOverSprite.spriteName = this.thisName[this.i++ % 6];
-			// The seventh call shows SkillOver01 again and raises i to 7, which ends the
+			this.SkillOverSprite.spriteName = this.thisName[Math.Min(this.i++, 5)];
+			// The seventh call keeps SkillOver06 and raises i to 7, which ends the
 			// animation.
 			if (this.i > 6)
 			{

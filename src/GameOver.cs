@@ -96,7 +96,7 @@ public class GameOver : MonoBehaviour
 
 		//启动游戏道具提升作用
 		float addScore = StateMain.myRP != null && StateMain.myRP.itemType == "score" ? StateMain.myRP.value : 0;
-		float addGlod = StateMain.myRP != null && StateMain.myRP.itemType == "glod" ? StateMain.myRP.value : 0;
+		float addGlod = StateMain.myRP != null && StateMain.myRP.itemType == "gold" ? StateMain.myRP.value : 0;
 
 		//由初级跑道进阶后的系数加成分数 根据等级来加
 		int playerLv = PlayerPrefs.GetInt("playLv");

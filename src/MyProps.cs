@@ -88,7 +88,7 @@ public class MyProps : MonoBehaviour {
 		{
 			PlayerPrefs.SetInt("goldNum",PlayerPrefs.GetInt("goldNum")-500);
 		    print("神秘祝福");
-		    int seed = Random.Range(1,54);
+		    int seed = Random.Range(0,53);
 		    Debug.Log ("seed=================="+seed+"StateMain.rps.Count:"+StateMain.rps.Count);
 		    print("  ___________  "+StateMain.rps.Count);
 			for (int i = 0; i < StateMain.rps.Count; i++) 

@@ -1,17 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-public enum NewbieGuideState//新手引导状态
-{
-	None,//开始状态
-	Start,//开始游戏
-	BuyProp,//购买道具
-	StartGame,//开始游戏
-	Gameing,//游戏中
-	MonstersAppear,//怪物出现
-	SkillFull,//技能满
-	GameOver,//游戏结束
-	GameOverBackMain,//回到主场景
-}
 [System.Serializable]
 public class NewbieGuideData
 {

@@ -127,6 +127,7 @@ public class PigShoot : MonoBehaviour {
 		if(transform.tag != "Fproject"){
 			if(StateMain.OnGame == true)
 			{
+				JiaoDuJiSuan();
 				shoot2angle += 5;
 				if(name =="2p1" || name =="2p2"){
 					ySpeed = Mathf.Cos(shoot2angle*Mathf.PI/180)*2.0f;

@@ -600,7 +600,7 @@ public class PlayerDeath : MonoBehaviour {
             achievementSituation.CumulativePickupSprint++;
         }
 
-        float nnn = PlayerPrefs.GetFloat("playLv") * 0.2f;
+        float nnn = PlayerPrefs.GetInt("playLv") * 0.2f;
         StateMain.Super++;
         StateMain.isShoot = false;
         print("加  Rush" + StateMain.Super);

@@ -51,6 +51,7 @@ public class PropProductionControl : MonoBehaviour
             prop.transform.localPosition = needCol;
             prop.transform.localScale = new Vector3(4f, 4, 4f);
             prop.transform.localEulerAngles = new Vector3(0f, angle, 0f);
+            prop.transform.parent = m_MoveParent.transform;
         }
         
 

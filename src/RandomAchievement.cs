@@ -51,6 +51,7 @@ public class RandomAchievement : MonoBehaviour
                 if (m_Achievements[i].m_IsOk == 1)
                 {
                     m_Achievements.Remove(m_Achievements[i]);
+                    i--;
                 }
                 else
                 {

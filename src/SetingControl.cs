@@ -25,6 +25,7 @@ public class SetingControl : MonoBehaviour
         {
             m_UIPSList.Add(m_NoFind[i]);
         }
+        m_Music.value = PlayerPrefs.GetFloat("musci");
         m_Sound.value = PlayerPrefs.GetFloat("sound");
         m_BackgroundMusic.volume = m_Music.value;
         for (int i = 0; i < m_UIPS.Length; i++)
