@@ -129,7 +129,7 @@ public static class Host
     public static string Show(GameObject go)
     {
         var s = new StringBuilder(go.name + (go.tag != "Untagged" ? " [" + go.tag + "]" : "") + (go.activeInHierarchy ? " active" : " inactive")
-            + " at " + go.transform.position + " local " + go.transform.localPosition);
+            + " at " + go.transform.position + " local " + go.transform.localPosition + " scale " + go.transform.localScale);
         var label = go.GetComponent<UILabel>(); if (label) s.Append(" text \"" + label.text + "\"");
         var sprite = go.GetComponent<UISprite>(); if (sprite) s.Append(" sprite \"" + sprite.spriteName + "\" fill " + sprite.fillAmount);
         var widget = go.GetComponent<UIWidget>(); if (widget) s.Append(" alpha " + widget.alpha);
