@@ -94,7 +94,7 @@ namespace UnityEngine
                 if (!r.done && routines.Contains(r) && Ready(r)) Advance(r);
             routines.RemoveAll(r => r.done || !r.owner || !r.owner.gameObject.activeInHierarchy);
             Triggers();
-            if (asyncLoad != null && (asyncLoad.m_Progress += 0.25f) >= 1f) pendingLevel = asyncLevel;
+            if (asyncLoad != null && (asyncLoad.m_Progress = Math.Min(1f, asyncLoad.m_Progress + FrameTime)) >= 1f) pendingLevel = asyncLevel; // a level takes a second to load
             FlushDestroys();
             Input.keysDown.Clear();
             Input.mouseDown = false;
