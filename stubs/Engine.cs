@@ -72,7 +72,7 @@ namespace UnityEngine
 
         public static void Run(float seconds) { for (float t = 0; t < seconds - 1e-4f; t += FrameTime) Step(); }
 
-        /// <summary>One frame: Start, Update, Invoke, coroutines, triggers, then Destroy and a requested level load.</summary>
+        /// <summary>One frame: Start, triggers (of started objects), Update, Invoke, coroutines, then Destroy and a requested level load.</summary>
         public static void Step()
         {
             Time.deltaTime = FrameTime * Time.timeScale;
@@ -82,6 +82,7 @@ namespace UnityEngine
             var scripts = Live().Where(g => g.activeInHierarchy).SelectMany(g => g.components).OfType<MonoBehaviour>().ToList();
             foreach (var b in scripts)
                 if (Runs(b) && !b.started) { b.started = true; Call(b, "Start", null); }
+            Triggers();
             foreach (var b in scripts)
                 if (Runs(b) && b.started) Call(b, "Update", null);
             foreach (var i in invokes.ToList())
@@ -93,7 +94,6 @@ namespace UnityEngine
             foreach (var r in routines.ToList())
                 if (!r.done && routines.Contains(r) && Ready(r)) Advance(r);
             routines.RemoveAll(r => r.done || !r.owner || !r.owner.gameObject.activeInHierarchy);
-            Triggers();
             if (asyncLoad != null && (asyncLoad.m_Progress = Math.Min(1f, asyncLoad.m_Progress + FrameTime)) >= 1f) pendingLevel = asyncLevel; // a level takes a second to load
             FlushDestroys();
             Input.keysDown.Clear();
@@ -244,7 +244,7 @@ namespace UnityEngine
 
         static void Triggers()
         {
-            var cols = Live().Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<Collider>()).Where(c => c.enabled && !c.destroyed).ToList();
+            var cols = Live().Where(g => g.activeInHierarchy && g.components.OfType<MonoBehaviour>().All(b => b.started || !b.enabled)).SelectMany(g => g.components.OfType<Collider>()).Where(c => c.enabled && !c.destroyed).ToList();
             var byId = new Dictionary<long, KeyValuePair<Collider, Collider>>();
             for (int i = 0; i < cols.Count; i++)
                 for (int j = i + 1; j < cols.Count; j++)
