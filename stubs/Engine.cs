@@ -36,7 +36,7 @@ namespace UnityEngine
             objects.Clear(); destroyQueue.Clear(); invokes.Clear(); routines.Clear(); touching.Clear(); Errors.Clear();
             pendingLevel = null; asyncLoad = null;
             Time.time = 0; Time.frameCount = 0; Time.deltaTime = 0; Time.timeScale = 1f; Time.realtimeSinceStartup = 0;
-            Input.keysDown.Clear(); Input.mouseDown = Input.mouseHeld = false;
+            Input.keysDown.Clear(); Input.mouseDown = Input.mouseHeld = false; Input.acceleration = Vector3.zero; Input.horizontal = 0;
             Application.persistentDataPath = persistentDataPath;
             System.IO.Directory.CreateDirectory(persistentDataPath);
             PlayerPrefs.Reset();
