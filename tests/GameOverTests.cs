@@ -8,9 +8,6 @@ using Xunit;
 
 public class GameOverTests : Game
 {
-    static bool Active(string name) { var go = Host.Any(name); return go != null && go.activeInHierarchy; }
-    static string Text(string name) { return Find<UILabel>(name).text; }
-    static int Pref(string key) { return PlayerPrefs.GetInt(key); }
     static bool Shut(string button) { return !Host.Any(button).collider.enabled; }
     static int Clones() { return Engine.Live().Count(g => g.name == "GoldAudio(Clone)"); }
 
@@ -29,15 +26,6 @@ public class GameOverTests : Game
         StateMain.myRP = drawn == null ? null : StateMain.rps.First(r => r.itemName == drawn);
         Engine.Errors.Clear();
         Run("load 3", "wait 0.1");
-    }
-
-    static string Logged(Action run)
-    {
-        var log = new StringWriter();
-        var console = Console.Out;
-        Console.SetOut(log);
-        try { run(); } finally { Console.SetOut(console); }
-        return log.ToString();
     }
 
     // ---- Jobs ----

@@ -7,9 +7,6 @@ using Xunit;
 
 public class GameTests : Game
 {
-    static bool Active(string name) { var go = Host.Any(name); return go != null && go.activeInHierarchy; }
-    static string Text(string name) { return Find<UILabel>(name).text; }
-    static int Pref(string key) { return PlayerPrefs.GetInt(key); }
     static int Count(string name) { return Engine.Live().Count(g => g.name == name); }
     static GameObject[] Props() { return Engine.Live().Where(g => g.tag == "Star" || g.tag == "Superman" || g.tag == "Vehicles").ToArray(); }
     static string Hearts() { return string.Concat(Enumerable.Range(0, 6).Select(i => (Active("Heart" + i) ? "H" : "") + (Active("HalfHeart" + i) ? "h" : ""))); }
@@ -34,12 +31,6 @@ public class GameTests : Game
         Run("tilt 0", "set IsOKNewbieGuide 7");
         Run(prefs);
         Run("load 2");
-    }
-
-    static List<Achievement> Load(string file)
-    {
-        FileUtility.s_FileName = file;
-        return SerializeJsonUtility.JsonToClasseList<Achievement>(FileUtility.ReadFile(true));
     }
 
     // Saves the drawn set (randomData.dat): the shipped entries of those markups, the first n of them done.

@@ -9,10 +9,7 @@ using Xunit;
 public class MainTests : Game
 {
     static int Today { get { return (int)(DateTime.UtcNow - new DateTime(1970, 1, 1)).TotalSeconds / 86400; } }
-    static bool Active(string name) { var go = Host.Any(name); return go != null && go.activeInHierarchy; }
-    static string Text(string name) { return Find<UILabel>(name).text; }
     static Vector3 At(string name) { return Host.Any(name).transform.localPosition; }
-    static int Pref(string key) { return PlayerPrefs.GetInt(key); }
 
     // A started game past the newbie guide, its first frame run.
     void Menus(int seed = 1)
@@ -20,21 +17,6 @@ public class MainTests : Game
         Start(seed);
         PlayerPrefs.SetInt("IsOKNewbieGuide", 7);
         Run("wait 0.1");
-    }
-
-    static string Logged(Action run)
-    {
-        var log = new StringWriter();
-        var console = Console.Out;
-        Console.SetOut(log);
-        try { run(); } finally { Console.SetOut(console); }
-        return log.ToString();
-    }
-
-    static List<Achievement> Load(string file)
-    {
-        FileUtility.s_FileName = file;
-        return SerializeJsonUtility.JsonToClasseList<Achievement>(FileUtility.ReadFile(true));
     }
 
     static void Save(string file, List<Achievement> list)
