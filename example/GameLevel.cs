@@ -178,7 +178,7 @@ public static class GameLevel
         gc.Gold = Scene.Label("Gold_Label", root, "0");
         gc.SkillBar = Scene.Sprite("SkillBar", root);
         gc.skillNum = Scene.Label("SkillNum_Label", root);
-        var skill = Btn("SkillButton", root);
+        var skill = Scene.Button("SkillButton", root);
         pd.btnRushV = skill;
         var wait = Scene.Obj("SkillWait", skill);
         var dps = Scene.Add<DrawPngSprite>(wait);
@@ -220,22 +220,22 @@ public static class GameLevel
         pd.revivePanel = revive;
         pd.heartNum = Scene.Label("HeartNum_Label", revive);
         pd.TimeDaoLabel = Scene.Label("TimeDao_Label", revive, "5");
-        pd.SpriteHeart = Btn("ReviveButton", revive);
+        pd.SpriteHeart = Scene.Button("ReviveButton", revive);
         Scene.Sprite("ReviveBackground", pd.SpriteHeart);
 
         // Pause button and panel (starts hidden): continue, main, restart, music, sound
         var po = Scene.Add<PlayersOperation>(Scene.Obj("PlayersOperation", root));
         po.AC = ac;
-        po.BtnPause = Btn("PauseButton", root);
+        po.BtnPause = Scene.Button("PauseButton", root);
         Scene.Sprite("PauseBackground", po.BtnPause);
         po.PausePanel = Scene.Obj("PausePanel", root, null, false);
         po.RevivePanel = revive;
-        po.goOnButton = Btn("GoOnButton", po.PausePanel);
-        po.mainPanelButton = Btn("MainButton", po.PausePanel);
-        po.reGameButton = Btn("ReGameButton", po.PausePanel);
-        po.m_MusicButton = Btn("MusicButton", po.PausePanel);
+        po.goOnButton = Scene.Button("GoOnButton", po.PausePanel);
+        po.mainPanelButton = Scene.Button("MainButton", po.PausePanel);
+        po.reGameButton = Scene.Button("ReGameButton", po.PausePanel);
+        po.m_MusicButton = Scene.Button("MusicButton", po.PausePanel);
         po.m_MusicBg = Scene.Sprite("MusicOff", po.m_MusicButton);
-        po.m_SoundButton = Btn("SoundButton", po.PausePanel);
+        po.m_SoundButton = Scene.Button("SoundButton", po.PausePanel);
         po.m_SoundBg = Scene.Sprite("SoundOff", po.m_SoundButton);
         po.m_GamePauseTime = Scene.Label("PauseTime_Label", root);
 
@@ -250,14 +250,6 @@ public static class GameLevel
         guide.m_GameMask = Scene.Obj("GuideMask", root, null, false);
         guide.m_UILabel1 = new UILabel[0];
         Scene.Wire(skill, guideGo, "SkillOnClick");
-    }
-
-    // An NGUI button with its click sound, as the scene's buttons carry.
-    static GameObject Btn(string name, GameObject parent)
-    {
-        var b = Scene.Button(name, parent);
-        b.AddComponent<UIPlaySound>();
-        return b;
     }
 
     // A part of the girl's model, with the renderer whose colour blinks.

@@ -28,10 +28,10 @@ public static class GameOverLevel
         over.m_RecordBreakScore = Scene.Label("RecordScore_Label", record);
         over.m_RecordBreakGold = Scene.Label("RecordGold_Label", record);
         over.m_RecordBreakDis = Scene.Label("RecordDistance_Label", record);
-        over.btnAgain = Btn("ReStartButton", balance);
-        over.btnMain = Btn("BackButton", balance);
-        over.m_AgainButton = Btn("ScroeReStartButton", record);
-        over.m_MainButton = Btn("ScroeBackButton", record);
+        over.btnAgain = Scene.Button("ReStartButton", balance);
+        over.btnMain = Scene.Button("BackButton", balance);
+        over.m_AgainButton = Scene.Button("ScroeReStartButton", record);
+        over.m_MainButton = Scene.Button("ScroeBackButton", record);
         over.m_RecordBreakingPanel = record;
         over.m_GameBalancePanel = balance;
         over.m_Marsk = marsk;
@@ -42,18 +42,18 @@ public static class GameOverLevel
         audio.m_SoundSources = new[] { sound };
 
         var share = Scene.Add<ShareControl>(Scene.Obj("ShareControl", root));
-        share.m_ShareButton = Btn("m_ShareButton", balance);
+        share.m_ShareButton = Scene.Button("m_ShareButton", balance);
         share.m_BackButton = over.btnMain;
         share.m_ReStartButton = over.btnAgain;
-        share.m_ScroeShareButton = Btn("ScroeShareButton", record);
+        share.m_ScroeShareButton = Scene.Button("ScroeShareButton", record);
         share.m_ScroeBackButton = over.m_MainButton;
         share.m_ScroeReStartButton = over.m_AgainButton;
 
         var shopGo = Scene.Obj("GameOverShop", root);
         var shop = Scene.Add<GameOverShopControl>(shopGo);
-        shop.m_BinXinButton = Btn("BuyBingXinButton", shopGo);
-        shop.m_JuWuBaButton = Btn("BuyJuWuBaButton", shopGo);
-        shop.m_DaLiBaoButton = Btn("BuyDaLiBaoButton", shopGo);
+        shop.m_BinXinButton = Scene.Button("BuyBingXinButton", shopGo);
+        shop.m_JuWuBaButton = Scene.Button("BuyJuWuBaButton", shopGo);
+        shop.m_DaLiBaoButton = Scene.Button("BuyDaLiBaoButton", shopGo);
         shop.m_WaitingMarsk = Scene.Prefab(Scene.Obj("WaitingMarsk"));
         shop.m_WaitingMarskParent = root.transform;
         Scene.Wire(shop.m_BinXinButton, shopGo, "BuyBingXin");
@@ -66,16 +66,8 @@ public static class GameOverLevel
         guide.m_Finger = Scene.Obj("Finger", root, null, false);
         guide.m_KillMonster = Scene.Obj("KillMonster", root, null, false);
         guide.m_KillMonster.AddComponent<UISprite>();
-        var guideBack = Btn("GuideBackMainButton", guide.m_GameMask);
+        var guideBack = Scene.Button("GuideBackMainButton", guide.m_GameMask);
         Scene.Wire(guideBack, guideGo, "GameOverBackMainOnClick");
         Scene.Wire(guideBack, over.gameObject, "GOMain");
-    }
-
-    // An NGUI button with its click sound, as the scene's buttons carry.
-    static GameObject Btn(string name, GameObject parent)
-    {
-        var b = Scene.Button(name, parent);
-        b.AddComponent<UIPlaySound>();
-        return b;
     }
 }

@@ -29,26 +29,26 @@ public static class MainLevel
         var top = Scene.Obj("TopAnchor", root, null, false);
         var glodCount = Scene.Label("GlodCount", top);
         var diamondCount = Scene.Label("DiamondCount", top);
-        var addGlod = Btn("AddGlodButton", top);
-        var addDiamond = Btn("AddDiamondButton", top);
+        var addGlod = Scene.Button("AddGlodButton", top);
+        var addDiamond = Scene.Button("AddDiamondButton", top);
 
         // Main menu
         var menu = Scene.Obj("MainMenu", root);
-        var start = Btn("StartButton", menu);
-        var seting = Btn("SetingButton", menu);
-        var about = Btn("AboutButton", menu);
-        var achieve = Btn("AchievementButton", menu);
+        var start = Scene.Button("StartButton", menu);
+        var seting = Scene.Button("SetingButton", menu);
+        var about = Scene.Button("AboutButton", menu);
+        var achieve = Scene.Button("AchievementButton", menu);
         var btnAnim = Scene.Obj("AchievementAnim", achieve, null, false);
         var redPoint = Scene.Obj("RedPoint", achieve, null, false);
-        var shop = Btn("ShopButton", menu);
-        var info = Btn("InfoButton", menu);
-        var leader = Btn("LeaderboardButton", menu);
+        var shop = Scene.Button("ShopButton", menu);
+        var info = Scene.Button("InfoButton", menu);
+        var leader = Scene.Button("LeaderboardButton", menu);
         Scene.Add<GameCenterControl>(Scene.Obj("GameCenterControl")).m_LeaderboardButton = leader;
 
         // Daily login
         var loginPanel = Scene.Obj("EveryDayLoginPanel", root);
-        var reward = Btn("Reward", loginPanel);
-        var closeLogin = Btn("CloseLogin", loginPanel);
+        var reward = Scene.Button("Reward", loginPanel);
+        var closeLogin = Scene.Button("CloseLogin", loginPanel);
         var glod = Scene.Obj("Glod");
         for (int i = 0; i < 3; i++) Scene.Add<Rigidbody>(Scene.Obj("Coin" + i, glod)).useGravity = false;
         Scene.Prefab(glod);
@@ -74,7 +74,7 @@ public static class MainLevel
         sc.m_SoundButton = soundSlider;
         sc.m_BackgroundMusic = music;
         sc.m_NoFind2 = new UIPlaySound[0];
-        var setingBack = Btn("SetingBack", setingPanel);
+        var setingBack = Scene.Button("SetingBack", setingPanel);
         Spring(setingPanel, 0, 0);
 
         // Start-up logo: the first TweenAlpha fades it in, the second (enabled after the wait) fades it out
@@ -94,7 +94,7 @@ public static class MainLevel
         Scene.Label("BuyDiamondMessage", prompChild, "钻石不足").gameObject.SetActive(false);
         var weaponsMsg = Scene.Obj("BuyWeaponsMessage", prompChild, null, false);
         var weaponsIcon = Scene.Sprite("WeaponesIcon", weaponsMsg);
-        var promptClose = Btn("CloseButton", promp);
+        var promptClose = Scene.Button("CloseButton", promp);
         Pop(promp);
 
         // Achievements
@@ -112,33 +112,33 @@ public static class MainLevel
         ac.m_Parent = Scene.Obj("Grid", achPanel).transform;
         ac.m_Scale = Vector3.one;
         ac.m_BtnAnim = btnAnim;
-        var achBack = Btn("AchievementBack", achPanel);
+        var achBack = Scene.Button("AchievementBack", achPanel);
         Spring(achPanel, -2000, -75);
 
         // Shop: weapons, gold and diamond tabs; names after '_' are what ShopControl reads
         var shopPanel = Scene.Obj("ShopPanel", root);
         var shopC = Scene.Add<ShopControl>(shopPanel);
-        var weaponsTab = Btn("WeaponsButton", shopPanel);
+        var weaponsTab = Scene.Button("WeaponsButton", shopPanel);
         weaponsTab.SetActive(false);
-        var glodTab = Btn("GlodButton", shopPanel);
-        var diamondsTab = Btn("DiamondsButton", shopPanel);
-        var shopBack = Btn("ShopBack", shopPanel);
+        var glodTab = Scene.Button("GlodButton", shopPanel);
+        var diamondsTab = Scene.Button("DiamondsButton", shopPanel);
+        var shopBack = Scene.Button("ShopBack", shopPanel);
         var weapons = Scene.Obj("WeaponsPanel", shopPanel);
         var glodPanel = Scene.Obj("GlodPanel", shopPanel, null, false);
         var diamondsPanel = Scene.Obj("DiamondsPanel", shopPanel, null, false);
         var looks = new List<GameObject>();
         foreach (var w in new[] { "FeiTian", "PiLi", "BingXin", "LeiHuang", "JuWuBa" })
         {
-            looks.Add(Btn("Item_" + w, weapons, "WeaponsItem"));
+            looks.Add(Scene.Button("Item_" + w, weapons, "WeaponsItem"));
             if (w != "FeiTian")
             {
-                Btn("Buy_" + w, weapons, "WuQiPanelBuyButton");
-                looks.Add(Btn("Look_" + w, weapons, "WuQiPanelLookButton"));
+                Scene.Button("Buy_" + w, weapons, "WuQiPanelBuyButton");
+                looks.Add(Scene.Button("Look_" + w, weapons, "WuQiPanelLookButton"));
             }
-            Scene.Label("Label", Btn("Equip_" + w, weapons, "WuQiPanelEquipButton"), "装备");
+            Scene.Label("Label", Scene.Button("Equip_" + w, weapons, "WuQiPanelEquipButton"), "装备");
         }
-        shopC.m_BuyGlodButtons = new[] { 6000, 15000, 50000, 300000 }.Select(n => Btn("Gold_" + n, glodPanel)).ToArray();
-        shopC.m_BuyDiamondButtons = new[] { 20, 45, 95, 200 }.Select(n => Btn("Diamond_" + n, diamondsPanel)).ToArray();
+        shopC.m_BuyGlodButtons = new[] { 6000, 15000, 50000, 300000 }.Select(n => Scene.Button("Gold_" + n, glodPanel)).ToArray();
+        shopC.m_BuyDiamondButtons = new[] { 20, 45, 95, 200 }.Select(n => Scene.Button("Diamond_" + n, diamondsPanel)).ToArray();
         sc.m_NoFind = shopC.m_BuyGlodButtons.Concat(shopC.m_BuyDiamondButtons).Select(b => b.GetComponent<UIPlaySound>()).ToArray();
         shopC.m_GlodCount = glodCount;
         shopC.m_DiamondCount = diamondCount;
@@ -151,7 +151,7 @@ public static class MainLevel
         shopC.m_BingXinInfoPanel = Scene.Obj("BingXinInfo", wInfo);
         shopC.m_LeiHuangInfoPanel = Scene.Obj("LeiHuangInfo", wInfo);
         shopC.m_JuWuBaInfoPanel = Scene.Obj("JuWuBaInfo", wInfo);
-        var wInfoBack = Btn("WeaponesInfoBack", wInfo);
+        var wInfoBack = Scene.Button("WeaponesInfoBack", wInfo);
         shopC.m_ShopPanelSP = Spring(shopPanel, -2000, -108);
         shopC.m_WeaponsInfoPanelSP = Spring(wInfo, -2000, 8.3f);
 
@@ -171,7 +171,7 @@ public static class MainLevel
         mi.gold = Scene.Label("Gold", infoPanel);
         mi.needGold = Scene.Label("NeedGold", infoPanel);
         mi.bg = Scene.Sprite("InfoBg", infoPanel);
-        Scene.Label("Up_Label", Btn("ButtonUP", infoPanel), "升级");
+        Scene.Label("Up_Label", Scene.Button("ButtonUP", infoPanel), "升级");
         mi.prompMessageChild = prompChild.transform;
         mi.m_UpLevelEffect = Scene.Prefab(Scene.Obj("UpLevelEffect"));
         mi.m_UpLevelParent = infoPanel.transform;
@@ -185,7 +185,7 @@ public static class MainLevel
             hp.m_Checkmark1s[i].SetActive(false);
             hp.m_Checkmark2s[i].SetActive(false);
         }
-        var infoBack = Btn("InfoBack", infoPanel);
+        var infoBack = Scene.Button("InfoBack", infoPanel);
         Spring(infoPanel, -2000, 62);
 
         // Props (before a run)
@@ -195,10 +195,10 @@ public static class MainLevel
         mp.prop2 = Scene.Label("FlyNum", propPanel);
         mp.prop3 = Scene.Label("ProtectNum", propPanel);
         mp.prop5 = Scene.Label("DeathRushNum", propPanel);
-        mp.button1 = Btn("BuyMystery", propPanel);
-        mp.button2 = Btn("BuyFly", propPanel);
-        mp.button3 = Btn("BuyButton", propPanel);
-        mp.button5 = Btn("BuyDeathRush", propPanel);
+        mp.button1 = Scene.Button("BuyMystery", propPanel);
+        mp.button2 = Scene.Button("BuyFly", propPanel);
+        mp.button3 = Scene.Button("BuyButton", propPanel);
+        mp.button5 = Scene.Button("BuyDeathRush", propPanel);
         mp.randomProps = Scene.Label("RandomPropsName", propPanel);
         mp.m_PrompMessageChild = prompChild.transform;
         mp.m_ShopPanels = shopPanel;
@@ -207,13 +207,13 @@ public static class MainLevel
         mp.m_Tips2Label = Scene.Label("Tips2Label", propPanel);
         Fade(mp.m_Tips2Sprite);
         Fade(mp.m_Tips2Label);
-        var startGo = Btn("StartGameGo", propPanel);
-        var propBack = Btn("PropBack", propPanel);
+        var startGo = Scene.Button("StartGameGo", propPanel);
+        var propBack = Scene.Button("PropBack", propPanel);
         Pop(mp.m_Tips);
         Pop(propPanel);
 
         var aboutPanel = Scene.Obj("About", root);
-        var aboutBack = Btn("AboutBack", aboutPanel);
+        var aboutBack = Scene.Button("AboutBack", aboutPanel);
         Pop(aboutPanel);
 
         // Newbie guide (Main's instance starts at step Start)
@@ -293,24 +293,24 @@ public static class MainLevel
         acc.buyProp = Scene.Obj("ActBuyProp", act);
         acc.rightUp = Scene.Obj("ActRightUp", act);
         Scene.Add<MusicTest>(acc.seting);
-        acc.btnReturnSeting = Btn("btnReturnSeting", acc.seting, "goReturn");
-        acc.btnReturnInfo = Btn("btnReturnInfo", acc.myInfo, "goReturn");
-        acc.btnReturnShop = Btn("btnReturnShop", acc.shop, "goReturn");
-        acc.bPRButton = Btn("bPRButton", acc.buyProp, "goReturn");
-        acc.gameStart = Btn("gameStart", acc.buyProp);
+        acc.btnReturnSeting = Scene.Button("btnReturnSeting", acc.seting, "goReturn");
+        acc.btnReturnInfo = Scene.Button("btnReturnInfo", acc.myInfo, "goReturn");
+        acc.btnReturnShop = Scene.Button("btnReturnShop", acc.shop, "goReturn");
+        acc.bPRButton = Scene.Button("bPRButton", acc.buyProp, "goReturn");
+        acc.gameStart = Scene.Button("gameStart", acc.buyProp);
         acc.musicWait = Scene.Sound("MusicWait", act);
         var mc = Scene.Add<MainControl>(act);
         mc.ac = acc;
         mc.sc = shopC;
-        mc.info_Button = Btn("info_Button", acc.main);
-        mc.leader_Button = Btn("leader_Button", acc.main);
-        mc.seting_Button = Btn("seting_Button", acc.main);
-        mc.shop_Button = Btn("shop_Button", acc.main);
-        mc.start_Button = Btn("start_Button", acc.main);
-        mc.coinAddBtn = Btn("coinAddBtn", acc.main);
-        mc.heartAddBtn = Btn("heartAddBtn", acc.main);
-        mc.coinAddBtnRL = Btn("coinAddBtnRL", acc.rightUp);
-        mc.heartAddBtnRL = Btn("heartAddBtnRL", acc.rightUp);
+        mc.info_Button = Scene.Button("info_Button", acc.main);
+        mc.leader_Button = Scene.Button("leader_Button", acc.main);
+        mc.seting_Button = Scene.Button("seting_Button", acc.main);
+        mc.shop_Button = Scene.Button("shop_Button", acc.main);
+        mc.start_Button = Scene.Button("start_Button", acc.main);
+        mc.coinAddBtn = Scene.Button("coinAddBtn", acc.main);
+        mc.heartAddBtn = Scene.Button("heartAddBtn", acc.main);
+        mc.coinAddBtnRL = Scene.Button("coinAddBtnRL", acc.rightUp);
+        mc.heartAddBtnRL = Scene.Button("heartAddBtnRL", acc.rightUp);
         acc.m_MenuButton = mc.m_GameMenuButton = new[] { mc.info_Button, mc.leader_Button, mc.seting_Button, mc.shop_Button, mc.start_Button };
 
         // Menu background animations and bubbles
@@ -325,13 +325,6 @@ public static class MainLevel
         Scene.Add<BubbleSelfDestory>(bubble);
         Scene.Add<testPref>(bubble);
         anim.m_QiPaoList = new List<GameObject> { bubble };
-    }
-
-    static GameObject Btn(string name, GameObject parent, string tag = null)
-    {
-        var b = Scene.Button(name, parent, tag);
-        Scene.Add<UIPlaySound>(b);
-        return b;
     }
 
     static SpringPosition Spring(GameObject go, float x, float y)

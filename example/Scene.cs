@@ -25,13 +25,14 @@ public static class Scene
 
     public static UISprite Sprite(string name, GameObject parent, string spriteName = "") { var s = Obj(name, parent).AddComponent<UISprite>(); s.spriteName = spriteName; return s; }
 
-    /// <summary>A clickable widget: a collider (NGUI clicks need one), a UIButton and a sprite.</summary>
+    /// <summary>A clickable widget: a collider (NGUI clicks need one), a UIButton, a sprite and its click sound.</summary>
     public static GameObject Button(string name, GameObject parent, string tag = null)
     {
         var go = Obj(name, parent, tag);
         go.AddComponent<BoxCollider>();
         go.AddComponent<UIButton>();
         go.AddComponent<UISprite>();
+        go.AddComponent<UIPlaySound>();
         return go;
     }
 
