@@ -28,7 +28,8 @@ public static class Host
             if (line.Length == 0 || line.StartsWith("#")) continue;
             Console.WriteLine("> " + line);
             if (line == "quit") break;
-            Console.Write(Execute(line));
+            try { Console.Write(Execute(line)); }
+            catch (Exception e) when (e is IndexOutOfRangeException || e is FormatException) { Console.WriteLine("bad command (see README): " + line); }
         }
         PlayerPrefs.Save();
     }
