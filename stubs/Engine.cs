@@ -32,9 +32,8 @@ namespace UnityEngine
         /// <summary>Starts afresh, as a new start of the player: no objects, time 0, PlayerPrefs read again from the given folder.</summary>
         public static void Reset(string persistentDataPath, int? seed = null)
         {
-            foreach (var g in objects) Kill(g);
-            objects.Clear(); destroyQueue.Clear(); invokes.Clear(); routines.Clear(); touching.Clear(); Errors.Clear();
-            pendingLevel = null; asyncLoad = null;
+            EndLevel();
+            Errors.Clear();
             Time.time = 0; Time.frameCount = 0; Time.deltaTime = 0; Time.timeScale = 1f; Time.realtimeSinceStartup = 0;
             Input.keysDown.Clear(); Input.mouseDown = Input.mouseHeld = false; Input.acceleration = Vector3.zero; Input.horizontal = 0;
             Application.persistentDataPath = persistentDataPath;
@@ -48,14 +47,19 @@ namespace UnityEngine
         /// <summary>Ends the current level (its objects destroyed) and builds level index; every active object gets Awake.</summary>
         public static void LoadLevel(int index)
         {
-            foreach (var g in objects) Kill(g);
-            objects.Clear(); destroyQueue.Clear(); invokes.Clear(); routines.Clear(); touching.Clear();
-            pendingLevel = null; asyncLoad = null;
+            EndLevel();
             Application.loadedLevel = index;
             Application.loadedLevelName = levels[index].Key;
             building = true;
             try { levels[index].Value(); } finally { building = false; }
             foreach (var g in objects.ToList()) if (g.activeInHierarchy) foreach (var c in g.components.ToList()) Wake(c);
+        }
+
+        static void EndLevel()
+        {
+            foreach (var g in objects) Kill(g);
+            objects.Clear(); destroyQueue.Clear(); invokes.Clear(); routines.Clear(); touching.Clear();
+            pendingLevel = null; asyncLoad = null;
         }
 
         /// <summary>Takes an object and its children out of the running level: it is kept only to be instantiated.</summary>
@@ -244,16 +248,15 @@ namespace UnityEngine
 
         static void Triggers()
         {
-            var cols = Live().Where(g => g.activeInHierarchy && g.components.OfType<MonoBehaviour>().All(b => b.started || !b.enabled)).SelectMany(g => g.components.OfType<Collider>()).Where(c => c.enabled && !c.destroyed).ToList();
+            var cols = Live().Where(g => g.activeInHierarchy && g.components.OfType<MonoBehaviour>().All(b => b.started || !b.enabled)).SelectMany(g => g.components.OfType<Collider>()).Where(c => c.enabled && !c.destroyed)
+                .Select(c => new { c, at = c.transform.position, r = c.radius * MaxScale(c.transform), body = HasBody(c.transform) }).ToList();
             var byId = new Dictionary<long, KeyValuePair<Collider, Collider>>();
             for (int i = 0; i < cols.Count; i++)
                 for (int j = i + 1; j < cols.Count; j++)
                 {
-                    Collider a = cols[i], b = cols[j];
-                    if (a.gameObject == b.gameObject || !(HasBody(a.transform) || HasBody(b.transform))) continue;
-                    float ra = a.radius * MaxScale(a.transform), rb = b.radius * MaxScale(b.transform);
-                    if (Vector3.Distance(a.transform.position, b.transform.position) > ra + rb) continue;
-                    byId[Key(a, b)] = new KeyValuePair<Collider, Collider>(a, b);
+                    var a = cols[i]; var b = cols[j];
+                    if (a.c.gameObject == b.c.gameObject || !(a.body || b.body) || Vector3.Distance(a.at, b.at) > a.r + b.r) continue;
+                    byId[Key(a.c, b.c)] = new KeyValuePair<Collider, Collider>(a.c, b.c);
                 }
             foreach (var kv in byId)
             {
