@@ -295,7 +295,7 @@ namespace UnityEngine
 
         static GameObject CopyTree(GameObject src, Transform parent, Dictionary<Object, Object> map)
         {
-            var g = new GameObject(src.name) { tag = src.tag, layer = src.layer };
+            var g = new GameObject(src.name) { tag = src.tag };
             g.SetActiveRaw(src.activeSelf);
             map[src] = g; map[src.transform] = g.transform;
             Transform t = g.transform, s = src.transform;
