@@ -290,6 +290,7 @@ public class EveryDayLogin : MonoBehaviour
                 }
                 else
                 {
+                    everyNum = value;
                     curGreen.SetActive(true);
                     curGreen.transform.localPosition = curPosition[value - 1];
                     if (value == 7)

@@ -34,7 +34,7 @@ public class GameCenterControl : MonoBehaviour
             //第一个参数:是游戏中心的排行榜ID
             //第二个参数:积分记录
             ReportScore("Score", m_Score);
-            Social.ShowAchievementsUI();
+            ShowLeaderboard();
             //如果没有登录则登录游戏中心
         }
         else

@@ -62,5 +62,14 @@ public class Gold : MonoBehaviour
 	{
 		Destroy(gameObject);
 		StateMain.CoinNum++;
+		AchievementSituation achievementSituation = GameObject.FindGameObjectWithTag("AchievementSituation").GetComponent<AchievementSituation>();
+		if (achievementSituation.m_RandomAchievement.m_AchievementDic.ContainsKey("OneBureauGetMoney"))
+		{
+			achievementSituation.OneBureauGetMoney++;
+		}
+		if (achievementSituation.m_RandomAchievement.m_AchievementDic.ContainsKey("CumulativeGetMoney"))
+		{
+			achievementSituation.CumulativeGetMoney++;
+		}
 	}
 }

@@ -78,6 +78,7 @@ public class MapControl : MonoBehaviour {
         StateMain.OnGameScore = 0f;//游戏中的分数
         StateMain.SkillPower = 0;
         StateMain.isShoot = true;
+        StateMain.UseScere3 = false;
     }
 
 	void Update () {

@@ -48,6 +48,7 @@ public class MyProps : MonoBehaviour {
 		UIEventListener.Get(button5).onClick = BuyDeathRush;
 		RefreshNum();
         PlayerPrefs.SetString("SMZF", string.Empty);
+        StateMain.myRP = null;
 
 		
 	}

@@ -23,8 +23,6 @@ public class GameTests : Game
     {
         Start();
         StateMain.Super = 0;
-        StateMain.myRP = null;
-        StateMain.UseScere3 = false;
         StateMain.ProductionCan = false;
         StateMain.shaguai = 0;
         StateMain.MonsterList.Clear();
@@ -176,6 +174,10 @@ public class GameTests : Game
         float score = StateMain.OnGameScore;
         Run("wait 0.5");
         Assert.Equal(3 * 12 * 0.5f, StateMain.OnGameScore - score, 0);
+        Run("load 2", "wait 1");
+        score = StateMain.OnGameScore;
+        Run("wait 0.5");
+        Assert.Equal(12 * 0.5f, StateMain.OnGameScore - score, 0);
         Assert.Empty(Engine.Errors);
     }
 
@@ -467,6 +469,22 @@ public class GameTests : Game
         Assert.StartsWith("累积攻击100次==", Text("Achievement2_Label"));
         Assert.Equal(1, IsOk("randomData.dat", 114));
         Assert.Equal(1, IsOk("gameData.dat", 114));
+    }
+
+    // Mend 5 of issue 10: a collected coin raises the drawn coin achievements.
+    [Fact]
+    public void ACollectedCoinRaisesTheDrawnCoinAchievements()
+    {
+        Start();
+        Run("wait 0.1");
+        Draw(0, 107, 108, 101);
+        Play("set Bullet 1", "set playLv 100");
+        Run("wait 1", "touch 320 800");
+        Assert.True(Until(() => StateMain.CoinNum > 0, 8));
+        Assert.Equal(StateMain.CoinNum, Pref("OneBureauGetMoney"));
+        Assert.Equal(StateMain.CoinNum, Pref("CumulativeGetMoney"));
+        Run("wait 1");
+        Assert.Matches("^一局拿到50个金币==[1-9]", Text("Achievement1_Label"));
     }
 
     // Mend 5 of issue 6: the ice bullets turn toward the monster nearest the girl.

@@ -173,6 +173,10 @@ public class MainTests : Game
         Assert.Equal(new[] { "1", "1", "2", "1" }, new[] { "MysteryNum", "FlyNum", "ProtectNum", "DeathRushNum" }.Select(Text));
         Assert.Contains(StateMain.rps.Take(11), p => p.itemName == Text("RandomPropsName"));
         Assert.Equal(Text("RandomPropsName"), PlayerPrefs.GetString("SMZF"));
+        Assert.NotNull(StateMain.myRP);
+        Run("load 0", "wait 0.1");
+        Assert.Equal("", PlayerPrefs.GetString("SMZF"));
+        Assert.Null(StateMain.myRP);
         Assert.Empty(Engine.Errors);
     }
 
@@ -261,6 +265,8 @@ public class MainTests : Game
         string log = Logged(() => Run("click LeaderboardButton"));
         Assert.Contains("上传积分记录:1234", log);
         Assert.Contains("HandleScoreReported: 处理记录上传success = True", log);
+        Assert.Contains("Social: leaderboards", log);
+        Assert.DoesNotContain("Social: achievements", log);
         Assert.Empty(Engine.Errors);
     }
 
@@ -338,8 +344,9 @@ public class MainTests : Game
         Assert.Equal("-----", Text("NeedGold"));
     }
 
+    // Mend 1 of issue 10: a relaunch the same day with the day unclaimed pays the day the panel shows.
     [Fact]
-    public void DailyLogin_SameDayKeepsTheCount_AGapStartsAgain()
+    public void DailyLogin_SameDayKeepsTheCountAndPaysTheUnclaimedDay_AGapStartsAgain()
     {
         Start();
         PlayerPrefs.SetInt("everyNum", 4);
@@ -350,6 +357,8 @@ public class MainTests : Game
         Run("load 0", "wait 0.1");
         Assert.True(Active("EveryDayLoginPanel"));
         Assert.Equal(new Vector3(387, 297, 0), At("CurGreen"));
+        Run("click Reward", "wait 1.5");
+        Assert.Equal(2500, Pref("goldNum"));
 
         PlayerPrefs.SetInt("loginDay", Today - 3);
         Run("load 0", "wait 0.1");
