@@ -167,7 +167,9 @@ public static class GameLevel
         var ra = Scene.Add<RandomAchievement>(Scene.Obj("RandomAchievement", root));
         ra.m_AchievementName = new[] { Scene.Label("Achievement1_Label", root), Scene.Label("Achievement2_Label", root), Scene.Label("Achievement3_Label", root) };
         ra.m_Tip = Scene.Label("AchievementTip_Label", root);
-        Tween(ra.m_Tip.gameObject);
+        var tip = Tween(ra.m_Tip.gameObject);
+        tip.eventReceiver = ra.gameObject;
+        tip.callWhenFinished = "FontScale";
         ra.m_AchievementSituation = situation;
         ra.m_Parent = root;
         ra.m_NewAchievementPre = newAchievement;

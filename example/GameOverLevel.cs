@@ -11,6 +11,7 @@ public static class GameOverLevel
         var sound = Scene.Sound("ButtonSound", root);
         var gold = Scene.Sound("GoldAudio");
         Scene.Add<GameOverGoldAudio>(gold.gameObject);
+        Scene.Add<ClipEvent>(gold.gameObject).message = "overAudio";
         Scene.Prefab(gold.gameObject);
 
         var balance = Scene.Obj("GameBalancePanel", root);

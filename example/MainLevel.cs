@@ -23,7 +23,7 @@ public static class MainLevel
         Scene.Add<SelfTurn>(model);
         var light = Scene.Obj("Light", model);
         Scene.Add<Renderer>(light);
-        Scene.Add<ModelsChangeTexture>(light).ttLighting = new[] { new Texture2D(), new Texture2D(), new Texture2D() };
+        Scene.Add<ModelsChangeTexture>(light).ttLighting = new[] { new Texture2D { name = "Light1" }, new Texture2D { name = "Light2" }, new Texture2D { name = "Light3" } };
 
         var mask = Scene.Obj("Mask", root, null, false);
         var top = Scene.Obj("TopAnchor", root, null, false);
@@ -280,6 +280,12 @@ public static class MainLevel
         Scene.Wire(addGlod, g, "GlodAdd");
         Scene.Wire(addDiamond, g, "DiamondsAdd");
         Scene.Wire(promptClose, shopPanel, "CloseWindowEvent");
+        Scene.Wire(start, g, "IsStartGameToProp");
+        Scene.Wire(propBack, g, "ResetIsStartGameToProp");
+        Scene.Wire(info, g, "IsMyInfoToShop");
+        Scene.Wire(infoBack, g, "ResetIsMyInfoToShop");
+        Scene.Wire(achieve, g, "IsAchievementToShop");
+        Scene.Wire(achBack, g, "ResetIsAchievementToShop");
 
         // The older one-panel-at-a-time menu (ActivityControl + MainControl)
         var act = Scene.Obj("Activity", root);

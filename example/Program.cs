@@ -130,14 +130,16 @@ public static class Host
     public static string Show(GameObject go)
     {
         var s = new StringBuilder(go.name + (go.tag != "Untagged" ? " [" + go.tag + "]" : "") + (go.activeInHierarchy ? " active" : " inactive")
-            + " at " + go.transform.position + " local " + go.transform.localPosition + " scale " + go.transform.localScale);
+            + " at " + go.transform.position + " local " + go.transform.localPosition + " scale " + go.transform.localScale + " rotation " + go.transform.eulerAngles);
         var label = go.GetComponent<UILabel>(); if (label) s.Append(" text \"" + label.text + "\"");
         var sprite = go.GetComponent<UISprite>(); if (sprite) s.Append(" sprite \"" + sprite.spriteName + "\" fill " + sprite.fillAmount);
         var widget = go.GetComponent<UIWidget>(); if (widget) s.Append(" alpha " + widget.alpha);
         var slider = go.GetComponent<UISlider>(); if (slider) s.Append(" value " + slider.value);
         var button = go.GetComponent<UIButton>(); if (button) s.Append(button.isEnabledLook ? " look enabled" : " look disabled");
+        var click = go.GetComponent<UIPlaySound>(); if (click) s.Append(" click volume " + click.volume);
         var col = go.collider; if (col) s.Append(col.enabled ? " collider on" : " collider off");
         var audio = go.GetComponent<AudioSource>(); if (audio) s.Append(" volume " + audio.volume + (audio.isPlaying ? " playing" : ""));
+        var look = go.renderer; if (look && look.material.mainTexture) s.Append(" texture \"" + look.material.mainTexture.name + "\"");
         var anim = go.GetComponent<Animator>(); if (anim) s.Append(" animator " + string.Join(",", anim.parameters.Select(p => p.Key + "=" + p.Value)));
         return s.Append("\n").ToString();
     }

@@ -59,3 +59,15 @@ public static class Scene
         list.Add(new KeyValuePair<GameObject, string>(target, method));
     }
 }
+
+/// <summary>An animation clip a scene plays on its object, with an event at the clip's end: once the clip
+/// has played (length seconds), the engine sends the event's message to the object.</summary>
+public class ClipEvent : MonoBehaviour
+{
+    public float length = 1f;
+    public string message;
+
+    void Start() { Invoke("End", length); }
+
+    void End() { SendMessage(message); }
+}

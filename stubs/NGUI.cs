@@ -81,15 +81,22 @@ public class TweenScale : MonoBehaviour
 {
     public Vector3 from = Vector3.one;
     public Vector3 to = Vector3.one;
+    // Told when the tween finishes: the object, and the method sent to it.
+    public GameObject eventReceiver;
+    public string callWhenFinished;
     private bool mForward = true;
 
     public void PlayForward() { mForward = true; transform.localScale = to; enabled = true; }
 
     public void PlayReverse() { mForward = false; transform.localScale = from; enabled = true; }
 
+    // A tween reaches its end at once; one with a receiver then finishes: it turns itself off and tells the receiver.
     void Update()
     {
         transform.localScale = mForward ? to : from;
+        if (eventReceiver == null) return;
+        enabled = false;
+        eventReceiver.SendMessage(callWhenFinished);
     }
 }
 

@@ -144,6 +144,7 @@ public class GameOverTests : Game
         Assert.Equal(score, Pref("high"));
     }
 
+    // The count-up's tick sounds go at their clip's end (issue 11, wire 2).
     [Fact]
     public void Settlement_BelowTheHighScoreShowsTheResultPanelCountsUpAndKeepsTheHigh()
     {
@@ -153,6 +154,7 @@ public class GameOverTests : Game
         Assert.Equal("5000", Text("High_Label"));
         Assert.Equal("10", Text("JBJCS_Label1"));
         Assert.True(Active("Marsk"));
+        Assert.True(Clones() > 0);
         Run("wait 2");
         Assert.False(Active("Marsk"));
         Assert.Equal("551", Text("Score_Label"));
@@ -160,6 +162,8 @@ public class GameOverTests : Game
         Assert.Equal("40", Text("Distance_Label"));
         Assert.Equal(5000, Pref("high"));
         Assert.Equal(556, Pref("goldNum"));
+        Run("wait 1.1");
+        Assert.Equal(0, Clones());
         Run("click BackButton", "wait 0.1");
         Assert.Equal(0, Application.loadedLevel);
         Assert.Null(Host.Any("GameLogo"));
@@ -200,7 +204,7 @@ public class GameOverTests : Game
 
     // The saved music and sound volumes apply to the music, the effects, the buttons and each gold tick (issue 6, mend 9).
     [Fact]
-    public void Audio_AppliesTheSavedVolumes_AndAGoldTickDestroysItself()
+    public void Audio_AppliesTheSavedVolumesToTheMusicTheButtonsAndTheGoldTicks()
     {
         Start();
         Run("wait 0.1");
@@ -214,8 +218,6 @@ public class GameOverTests : Game
         Assert.All(UnityEngine.Object.FindObjectsOfType<UIPlaySound>(), p => Assert.Equal(0.2f, p.volume));
         Assert.Equal(1, Clones());
         Assert.Equal(0.2f, Find<AudioSource>("GoldAudio(Clone)").volume);
-        Run("send GoldAudio(Clone) overAudio");
-        Assert.Equal(0, Clones());
         Assert.Empty(Engine.Errors);
     }
 }

@@ -249,6 +249,7 @@ public class GameTests : Game
         Assert.Empty(Engine.Errors);
     }
 
+    // Issue 11, wire 3: the tip's TweenScale calls FontScale when it finishes, which clears the tip 2 s later.
     [Fact]
     public void Job21_DrawnAchievementsAreTrackedInTheRunAndAReachedOneIsShownAndSavedDone()
     {
@@ -271,6 +272,7 @@ public class GameTests : Game
         Assert.Equal(1, IsOk("gameData.dat", 118));
         Assert.Equal(0, IsOk("randomData.dat", 101));
         Assert.True(Pref("OneBureauKillSmallMonster") > 0);
+        Assert.True(Until(() => Text("AchievementTip_Label") == "", 2.5f));
         Assert.Empty(Engine.Errors);
     }
 

@@ -344,6 +344,23 @@ public class MainTests : Game
         Assert.Equal("-----", Text("NeedGold"));
     }
 
+    // Issue 11, wire 1: the shop opened from the props, info or achievements panel goes back to it, until that panel's back button is used.
+    [Theory]
+    [InlineData("StartButton", "PropBack", "PropPanel", "AddGlodButton")]
+    [InlineData("InfoButton", "InfoBack", "InfoPanel", "AddDiamondButton")]
+    [InlineData("AchievementButton", "AchievementBack", "AchievementPanel", "AddGlodButton")]
+    public void ShopBack_ReturnsToThePanelTheShopWasOpenedFrom(string open, string back, string panel, string add)
+    {
+        Func<bool> shown = () => panel == "PropPanel" ? Host.Any(panel).transform.localScale == Vector3.one : At(panel).x == 0;
+        Menus();
+        Run("click " + open, "click " + add, "wait 0.1");
+        Assert.False(shown());
+        Run("click ShopBack", "wait 0.1");
+        Assert.True(shown() && !Active("MainMenu"));
+        Run("click " + back, "click ShopButton", "click ShopBack", "wait 0.1");
+        Assert.True(!shown() && Active("MainMenu"));
+    }
+
     // Mend 1 of issue 10: a relaunch the same day with the day unclaimed pays the day the panel shows.
     [Fact]
     public void DailyLogin_SameDayKeepsTheCountAndPaysTheUnclaimedDay_AGapStartsAgain()
