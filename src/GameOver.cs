@@ -202,7 +202,7 @@ public class GameOver : MonoBehaviour
 
 		while(m_IsOkScore)
 		{
-			if(m_CurGold % 7 == 0)
+			if(m_IsOkGold && m_CurGold % 7 == 0)
 			{
 				playGoldAudio();
 			}

@@ -150,7 +150,7 @@ public class GirlRun: MonoBehaviour
 		//***********************************   
 		StateMain.CoinNum++;
 		//记录金币变化
-		int CoinNum = PlayerPrefs.GetInt("goldNum") + StateMain.CoinNum;
+		int CoinNum = PlayerPrefs.GetInt("goldNum") + 1;
 		PlayerPrefs.SetInt("goldNum",CoinNum);
 		//*********** 移到金币收集时的处理特殊作用 ******//
 		if (achievementSituation == null)

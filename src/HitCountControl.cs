@@ -140,7 +140,7 @@ public class HitCountControl : MonoBehaviour {
 		numY = -500;
 		numXY = numY/numX;
 		if(GoldNum != null){
-			GoldNum.text = (num/2).ToString();
+			GoldNum.text = num.ToString();
 			GoldNum.GetComponent<UIWidget>().alpha = 0;
 			GoldNum.transform.localScale = (Vector2)new Vector2 (40f,40f);
 			GoldNum.transform.localPosition = (Vector2)new Vector2 (numX,numY);
@@ -169,8 +169,7 @@ public class HitCountControl : MonoBehaviour {
 		if(numX>-1){
 			CancelInvoke("GoldBang2");
 			GoldNum.transform.localScale = (Vector2)new Vector2 (0,0);
-			int x = (int)(m_HitCount / combomYanHuaNum+0.5f);
-			x = x * combomYanHuaNum;
+			int x = int.Parse(GoldNum.text);
 			StateMain.CoinNum+=x;
 		}
 	}

@@ -58,7 +58,10 @@ public class MyInfo : MonoBehaviour {
         int add = PlayerPrefs.GetInt("playLv") / 10 + 2;
         hp.UpdateBlood(add);
 		playerLv = PlayerPrefs.GetInt("playLv");
-        needGlod = (int)StateMain.ExpJin[playerLv - 1];
+        if (playerLv > 0)
+        {
+            needGlod = (int)StateMain.ExpJin[playerLv - 1];
+        }
 		print ("_____________ "+needGlod);
 		int glod = PlayerPrefs.GetInt("goldNum");
 		if(playerLv < 100)

@@ -533,6 +533,7 @@ public class PlayerDeath : MonoBehaviour {
     	Debug.Log("当前状态："+curState);
         print(" 执行中。。。。。。。。。。。。");
         StopAllCoroutines();
+        StateMain.UseScere3 = false;
        
         GR.Lose();
         StateMain.OnGame = false;
@@ -882,7 +883,7 @@ public class PlayerDeath : MonoBehaviour {
         {
             myColor = near;
         }
-        face.renderer.material.color = new Color(1, 1, 1, (int)myColor);
+        face.renderer.material.color = new Color(1, 1, 1, myColor);
         Material myMaterial2 = hair.renderer.material;
 
 

@@ -144,7 +144,7 @@ public class GameOverTests : Game
         Assert.Equal(score, Pref("high"));
     }
 
-    // The count-up's tick sounds go at their clip's end (issue 11, wire 2).
+    // Issue 15, find 12: the gold tick sounds while the gold counts, not on after it stops at a multiple of 7 (56).
     [Fact]
     public void Settlement_BelowTheHighScoreShowsTheResultPanelCountsUpAndKeepsTheHigh()
     {
@@ -154,7 +154,7 @@ public class GameOverTests : Game
         Assert.Equal("5000", Text("High_Label"));
         Assert.Equal("10", Text("JBJCS_Label1"));
         Assert.True(Active("Marsk"));
-        Assert.True(Clones() > 0);
+        Assert.Equal(0, Clones());
         Run("wait 2");
         Assert.False(Active("Marsk"));
         Assert.Equal("551", Text("Score_Label"));
@@ -162,8 +162,6 @@ public class GameOverTests : Game
         Assert.Equal("40", Text("Distance_Label"));
         Assert.Equal(5000, Pref("high"));
         Assert.Equal(556, Pref("goldNum"));
-        Run("wait 1.1");
-        Assert.Equal(0, Clones());
         Run("click BackButton", "wait 0.1");
         Assert.Equal(0, Application.loadedLevel);
         Assert.Null(Host.Any("GameLogo"));
@@ -202,7 +200,8 @@ public class GameOverTests : Game
         Assert.All(buttons, b => Assert.Equal(shutNextTime.Contains(b), Shut(b)));
     }
 
-    // The saved music and sound volumes apply to the music, the effects, the buttons and each gold tick (issue 6, mend 9).
+    // The saved music and sound volumes apply to the music, the effects, the buttons and each gold tick (issue 6, mend 9);
+    // the tick goes at its clip's end (issue 11, wire 2).
     [Fact]
     public void Audio_AppliesTheSavedVolumesToTheMusicTheButtonsAndTheGoldTicks()
     {
@@ -211,13 +210,15 @@ public class GameOverTests : Game
         PlayerPrefs.SetFloat("musci", 0.3f);
         PlayerPrefs.SetFloat("sound", 0.2f);
         PlayerPrefs.SetInt("IsOKNewbieGuide", 7);
-        StateMain.CoinNum = 0; StateMain.OnGameScore = 0; StateMain.GameM = 0;
+        StateMain.CoinNum = 100; StateMain.OnGameScore = 1000; StateMain.GameM = 1000;
         Run("load 3", "wait 0.1");
         Assert.Equal(0.3f, Find<AudioSource>("BackgroundMusic").volume);
         Assert.Equal(0.2f, Find<AudioSource>("ButtonSound").volume);
         Assert.All(UnityEngine.Object.FindObjectsOfType<UIPlaySound>(), p => Assert.Equal(0.2f, p.volume));
         Assert.Equal(1, Clones());
         Assert.Equal(0.2f, Find<AudioSource>("GoldAudio(Clone)").volume);
+        Run("wait 1.1");
+        Assert.Equal(0, Clones());
         Assert.Empty(Engine.Errors);
     }
 }

@@ -435,6 +435,7 @@ public class GameTests : Game
         Assert.True(Until(() => Active("FireWorks"), 25));
         Assert.Equal("20", Text("Big_Label"));
         Assert.Equal("20", Text("HitCount_Label"));
+        Assert.Equal("20", Text("AddGold_Label")); // issue 15, find 4: the gold shown is the gold paid
         Assert.True(Find<AudioSource>("FireWorksAudio").isPlaying);
         int coins = StateMain.CoinNum;
         Run("wait 1.9");
@@ -455,6 +456,19 @@ public class GameTests : Game
         Run("wait 1");
         Assert.False(Active("SpeedLine"));
         Assert.Equal(12, StateMain.MapSpeed);
+    }
+
+    // Issue 15, find 11: a death ends the star's triple score, whose timer it stops.
+    [Fact]
+    public void DeathEndsTheStarsTripleScore()
+    {
+        Play("set playLv 1", "set heartNum 10");
+        Run("touch 320 800");
+        Assert.True(Until(() => StateMain.UseScere3, 12));
+        Run("release", "tilt -5");
+        Assert.True(Until(() => Active("RevivePanel"), 5));
+        Run("click ReviveButton", "wait 6");
+        Assert.False(StateMain.UseScere3);
     }
 
     // Mend 3 of issue 6: with a drawn set [finished, open, open] the first open entry is tracked and can finish.

@@ -326,6 +326,10 @@ public class MainTests : Game
     public void ExpTable_LevelUpNeedsGold_Level100IsTheEnd()
     {
         Menus();
+        PlayerPrefs.SetInt("playLv", 0); // issue 15, find 5: level 0 has no table entry and goes up for nothing
+        Run("load 0", "wait 0.1", "click ButtonUP", "wait 0.6");
+        Assert.Equal(1, Pref("playLv"));
+        Assert.Equal(2000, Pref("goldNum"));
         Assert.Equal(new double[] { 14, 715, 11916 }, new[] { 0, 9, 30 }.Select(i => StateMain.ExpJin[i]));
         PlayerPrefs.SetInt("goldNum", 13);
         Run("click ButtonUP");
