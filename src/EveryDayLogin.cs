@@ -55,6 +55,7 @@ public class EveryDayLogin : MonoBehaviour
 		if (newLoginDay == 0) {
 			PlayerPrefs.SetInt ("loginDay", (int)day);
 			PlayerPrefs.SetInt ("everyNum", 1); 
+            everyNum = 1;
             PlayerPrefs.SetInt("IsOKNewbieGuide", 0);
         } else {
 			if ((day - newLoginDay)== 1) {                //下一天登录加1

@@ -71,7 +71,7 @@ public class GameLogoFade : MonoBehaviour {
 
 			}
 
-			Debug.Log("**********************" + sc.m_BackgroundMusic.volume);
+			if (sc) Debug.Log("**********************" + sc.m_BackgroundMusic.volume);
 		}
 
 	}

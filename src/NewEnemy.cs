@@ -139,6 +139,10 @@ public class NewEnemy : MonoBehaviour
 			{
 				freakArrayNum = (int)linNum+(int)(linNum/2)+(int)(linNum/4)+(int)(linNum/8);//总数量？0.5+
 			}
+			else
+			{
+				freakArrayNum = 0;
+			}
 			freakArray = new GameObject[freakArrayNum];
 
 			

@@ -69,5 +69,9 @@ public class SetingControl : MonoBehaviour
         {
             m_UIPSList[i].volume = m_Sound.value;
         }
+        for (int i = 0; i < m_NoFind2.Length; i++)
+        {
+            m_NoFind2[i].volume = m_Sound.value;
+        }
     }
 }

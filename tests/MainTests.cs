@@ -233,7 +233,7 @@ public class MainTests : Game
     public void Job09_GuideWalksTheMainStepsAndEndsWithTheRedPoint()
     {
         Start();
-        Run("wait 0.1");
+        Run("wait 0.1", "click Reward", "wait 1.5");
         Assert.Equal(1, Pref("IsOKNewbieGuide"));
         Assert.True(Active("Finger") && Active("GuideMask0"));
         Run("click StartButton", "wait 0.1");
@@ -243,7 +243,7 @@ public class MainTests : Game
         Run("click BuyButton", "wait 0.1");
         Assert.Equal(3, Pref("IsOKNewbieGuide"));
         Assert.True(Active("GuideMask2") && !Active("GuideMask1"));
-        Assert.Equal(2000, Pref("goldNum"));
+        Assert.Equal(2100, Pref("goldNum"));
         Assert.Equal(1, Pref("Protect"));
         Run("click StartGameGo");
         Assert.Equal(1, Application.loadedLevel);
@@ -371,6 +371,7 @@ public class MainTests : Game
     {
         Start();
         PlayerPrefs.SetInt("everyNum", 4);
+        PlayerPrefs.SetInt("EveryDayLoginIsReward", 0);
         Run("load 0", "wait 0.1");
         Assert.Equal(4, Pref("everyNum"));
         Assert.False(Active("EveryDayLoginPanel"));
