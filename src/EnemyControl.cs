@@ -64,23 +64,23 @@ public class EnemyControl : MonoBehaviour
 		this.blood -= hit;
 		if (this.blood <= 0f)
 		{
-			if (base.transform.tag == "enemyL")
+			if (transform.tag == "enemyL")
 			{
 				this.OverDeath();
 			}
-			else if (base.transform.tag == "enemyF")
+			else if (transform.tag == "enemyF")
 			{
-				this.MagicPoof = (UnityEngine.Object.Instantiate(this.DranoVex_MagicPoof, this.aSelf.position, this.aSelf.rotation) as GameObject);
-				UnityEngine.Object.Destroy(base.gameObject);
-				base.Invoke("DestoryMagicPoof", 0.5f);
+				this.MagicPoof = Instantiate(this.DranoVex_MagicPoof, this.aSelf.position, this.aSelf.rotation) as GameObject;
+				Destroy(gameObject);
+				Invoke("DestoryMagicPoof", 0.5f);
 			}
 			else
 			{
-				UnityEngine.Object.Destroy(base.gameObject);
+				Destroy(gameObject);
 			}
 			// For enemyL, OverDeath has already retagged the object "Untagged", so this call
 			// matches no sound.
-			this.AS.PlaySound(base.transform.tag);
+			this.AS.PlaySound(transform.tag);
 		}
 		else
 		{
@@ -92,7 +92,7 @@ public class EnemyControl : MonoBehaviour
 	{
 		if (this.MagicPoof != null)
 		{
-			UnityEngine.Object.Destroy(this.MagicPoof.gameObject);
+			Destroy(this.MagicPoof.gameObject);
 		}
 	}
 
@@ -105,9 +105,9 @@ public class EnemyControl : MonoBehaviour
 	{
 		this.Girl = GameObject.Find("Gril002Use");
 		this.aGirl = this.Girl.transform.position;
-		this.aSelf = base.gameObject.transform;
+		this.aSelf = transform;
 		this.AS = GameObject.Find("Audios").GetComponent<AudioControl>();
-		this.monsterAnimator = base.GetComponent<Animator>();
+		this.monsterAnimator = GetComponent<Animator>();
 		this.MC = GameObject.Find("Maps").GetComponent<MapControl>();
 		if (this.m_Strong)
 		{
@@ -134,29 +134,29 @@ public class EnemyControl : MonoBehaviour
 			this.strongBlood = 0;
 		}
 		this.monsterAnimator.SetInteger("Death", 3);
-		if (base.gameObject.tag == "enemyS")
+		if (gameObject.tag == "enemyS")
 		{
 			// Blood for normal and strong monsters: enemyS 1 and 2, enemyM 1 and 2, enemyL 3 and
 			// 6, enemyF 2 and 4. Other tags keep the default 4.
-			this.blood = (float)(1 + this.strongBlood * 1);
+			this.blood = 1 + this.strongBlood * 1;
 			this.speed = 4f;
 		}
-		else if (base.gameObject.tag == "enemyM")
+		else if (gameObject.tag == "enemyM")
 		{
-			this.blood = (float)(1 + this.strongBlood * 1);
+			this.blood = 1 + this.strongBlood * 1;
 			this.speed = 3f;
 		}
-		else if (base.gameObject.tag == "enemyL")
+		else if (gameObject.tag == "enemyL")
 		{
-			this.blood = (float)(3 + this.strongBlood * 3);
+			this.blood = 3 + this.strongBlood * 3;
 			this.speed = 2f;
 		}
-		else if (base.gameObject.tag == "enemyF")
+		else if (gameObject.tag == "enemyF")
 		{
-			this.blood = (float)(2 + this.strongBlood * 2);
-			this.speed = 6f - (float)this.strongBlood;
+			this.blood = 2 + this.strongBlood * 2;
+			this.speed = 6f - this.strongBlood;
 		}
-		this.dushu = (float)UnityEngine.Random.Range(1, 180);
+		this.dushu = UnityEngine.Random.Range(1, 180);
 	}
 
 	private void Update()
@@ -168,12 +168,12 @@ public class EnemyControl : MonoBehaviour
 			// at the end of the frame, so the rest of this Update still runs.
 			if (this.aSelf.position.z - this.aGirl.z > 80f || this.aSelf.position.z - this.aGirl.z < -20f || Mathf.Abs(this.aSelf.position.x - this.aGirl.x) > 9f || Mathf.Abs(this.aSelf.position.y - this.aGirl.y) > 25f || this.aSelf.position.z <= -91.5)
 			{
-				StateMain.MonsterList.Remove(base.gameObject);
-				UnityEngine.Object.Destroy(base.gameObject);
+				StateMain.MonsterList.Remove(gameObject);
+				Destroy(gameObject);
 			}
 			// Scale grows by 0.1 per frame up to myLocalS, so from 0.4 it reaches 0.8 in four
 			// frames. Dying, "Untagged" monsters keep their death scale.
-			if (this.aSelf.localScale.x < this.myLocalS && base.gameObject.tag != "Untagged")
+			if (this.aSelf.localScale.x < this.myLocalS && gameObject.tag != "Untagged")
 			{
 				this.lScale += 0.1f;
 				this.aSelf.localScale = new Vector3(this.lScale, this.lScale, this.lScale);
@@ -182,12 +182,12 @@ public class EnemyControl : MonoBehaviour
 			{
 				this.lScale = 1f;
 			}
-			this.angle = 57.29578f * Mathf.Atan((this.aSelf.position.z - this.aGirl.z) / (this.aSelf.position.x - this.aGirl.x));
-			if (base.gameObject.tag == "enemyF")
+			this.angle = Mathf.Rad2Deg * Mathf.Atan((this.aSelf.position.z - this.aGirl.z) / (this.aSelf.position.x - this.aGirl.x));
+			if (gameObject.tag == "enemyF")
 			{
-				float num = this.aSelf.position.x - this.aGirl.x;
-				float num2 = this.aSelf.position.z - this.aGirl.z;
-				this.flyAngle = Mathf.Abs(57.29578f * Mathf.Atan((this.aSelf.position.y - 1.3f) / Mathf.Sqrt(num * num + num2 * num2)));
+				float dx = this.aSelf.position.x - this.aGirl.x;
+				float dz = this.aSelf.position.z - this.aGirl.z;
+				this.flyAngle = Mathf.Abs(Mathf.Rad2Deg * Mathf.Atan((this.aSelf.position.y - 1.3f) / Mathf.Sqrt(dx * dx + dz * dz)));
 			}
 			else
 			{
@@ -205,7 +205,7 @@ public class EnemyControl : MonoBehaviour
 				{
 					this.angle = Mathf.Abs(this.angle) - 90f;
 				}
-				if (base.gameObject.tag == "Untagged")
+				if (gameObject.tag == "Untagged")
 				{
 					// A dying enemyL ahead of the girl gains 1 speed per frame and faces outward
 					// along x, toward +x when at x >= 0. It keeps going until it is more than 9 to
@@ -227,7 +227,7 @@ public class EnemyControl : MonoBehaviour
 				this.aSelf.localEulerAngles = new Vector3(this.flyAngle, this.angle, 0f);
 			}
 			this.dushu += 1f;
-			this.hudu = this.dushu * 3.1415927f / 180f;
+			this.hudu = this.dushu * Mathf.PI / 180f;
 			// Sideways speed is sin(phase) times 2, and the phase advances one degree per frame,
 			// so one full weave takes 360 frames.
 			this.xSpeed = Mathf.Sin(this.hudu) * this.banjing;
@@ -247,9 +247,9 @@ public class EnemyControl : MonoBehaviour
 
 	public void OverDeath()
 	{
-		base.transform.tag = "Untagged";
+		transform.tag = "Untagged";
 		this.lScale = 0.3f;
-		base.transform.localScale = new Vector3(this.lScale, this.lScale, this.lScale);
+		transform.localScale = new Vector3(this.lScale, this.lScale, this.lScale);
 		this.monsterAnimator.SetInteger("Death", 103);
 		this.AS.PlaySoundMonsterRun();
 	}
