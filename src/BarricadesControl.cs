@@ -66,7 +66,7 @@ public class BarricadesControl : MonoBehaviour
 
 	private float lastGameM;
 
-	private float M;
+	private float rowZ;
 
 	private int maxNum;
 
@@ -75,7 +75,7 @@ public class BarricadesControl : MonoBehaviour
 	/// <summary>
 	/// First table row to spawn on the next TouBarricadesFactory call; reset to 0 after each call.
 	/// </summary>
-	private int i;
+	private int row;
 
 	private void Start()
 	{
@@ -84,17 +84,17 @@ public class BarricadesControl : MonoBehaviour
 		{
 			// Skips table 1's rows at z 40, 100 and 110. The BarricadesFactoryTwo calls below then
 			// place guide obstacles at z -40 and -50.
-			this.i = 3;
+			this.row = 3;
 		}
 		else
 		{
-			this.i = 0;
+			this.row = 0;
 		}
 		this.TouBarricadesFactory();
 		// The first call already advanced numPoint to 2. Setting it back to 1 makes the next call
 		// lay out table 1 again, at mapOffset 200.
 		this.numPoint = 1;
-		base.print(" PlayerPrefs.GetInt " + PlayerPrefs.GetInt("IsOKNewbieGuide"));
+		print(" PlayerPrefs.GetInt " + PlayerPrefs.GetInt("IsOKNewbieGuide"));
 		if (PlayerPrefs.GetInt("IsOKNewbieGuide") < 5)
 		{
 			// This prefab index is 0-based, unlike the table column. Index 1 is the second prefab,
@@ -110,24 +110,24 @@ public class BarricadesControl : MonoBehaviour
 		// x.
 		this.m_Mark++;
 		int index = UnityEngine.Random.Range(0, this.m_BarricadeList.Count);
-		GameObject gameObject = UnityEngine.Object.Instantiate(this.m_BarricadeList[index]) as GameObject;
-		gameObject.transform.parent = this.enemyParent.transform;
+		GameObject barricade = Instantiate(this.m_BarricadeList[index]) as GameObject;
+		barricade.transform.parent = this.enemyParent.transform;
 		Vector3 localPosition;
 		if (this.m_Mark == 1 || this.m_Mark == 3 || this.m_Mark == 6 || this.m_Mark == 7)
 		{
-			localPosition = gameObject.transform.localPosition;
+			localPosition = barricade.transform.localPosition;
 			localPosition.x = -Mathf.Abs(localPosition.x);
-			gameObject.transform.localPosition = localPosition;
+			barricade.transform.localPosition = localPosition;
 		}
 		else
 		{
-			localPosition = gameObject.transform.localPosition;
+			localPosition = barricade.transform.localPosition;
 			localPosition.x = Mathf.Abs(localPosition.x);
-			gameObject.transform.localPosition = localPosition;
+			barricade.transform.localPosition = localPosition;
 		}
-		base.print(" lastGameM  : " + this.lastGameM);
+		print(" lastGameM  : " + this.lastGameM);
 		// Places the obstacle 80 units past lastGameM, keeping the x chosen above.
-		gameObject.transform.localPosition = new Vector3(gameObject.transform.position.x, gameObject.transform.position.y, this.lastGameM + 80f);
+		barricade.transform.localPosition = new Vector3(barricade.transform.position.x, barricade.transform.position.y, this.lastGameM + 80f);
 		if (this.m_Mark >= 8)
 		{
 			this.m_Mark = 0;
@@ -173,62 +173,62 @@ public class BarricadesControl : MonoBehaviour
 		}
 		this.maxNum = this.BarricadesCe.GetLength(0);
 		this.index1 = 0;
-		while (this.i < this.maxNum)
+		while (this.row < this.maxNum)
 		{
 			// Example: row {40, 2, 1} on the first call (mapOffset 0) gives z = 40 - 80 = -40,
 			// prefab index 1, at negative x. On a call with mapOffset 200 the same row lands at z
 			// 160.
-			this.M = (float)(this.BarricadesCe[this.i, 0] - 80) + this.mapOffset;
-			this.index1 = this.BarricadesCe[this.i, 1] - 1;
-			this.m_Mark = this.BarricadesCe[this.i, 2];
+			this.rowZ = this.BarricadesCe[this.row, 0] - 80 + this.mapOffset;
+			this.index1 = this.BarricadesCe[this.row, 1] - 1;
+			this.m_Mark = this.BarricadesCe[this.row, 2];
 			// Tables 6 to 9 use prefab number 5, so m_BarricadeList needs at least five entries or
 			// this lookup throws.
-			GameObject gameObject = UnityEngine.Object.Instantiate(this.m_BarricadeList[this.index1]) as GameObject;
-			gameObject.transform.parent = this.enemyParent.transform;
+			GameObject barricade = Instantiate(this.m_BarricadeList[this.index1]) as GameObject;
+			barricade.transform.parent = this.enemyParent.transform;
 			Vector3 localPosition;
 			if (this.m_Mark == 1)
 			{
-				localPosition = gameObject.transform.localPosition;
+				localPosition = barricade.transform.localPosition;
 				localPosition.x = -Mathf.Abs(localPosition.x);
-				gameObject.transform.localPosition = localPosition;
+				barricade.transform.localPosition = localPosition;
 			}
 			else
 			{
-				localPosition = gameObject.transform.localPosition;
+				localPosition = barricade.transform.localPosition;
 				localPosition.x = Mathf.Abs(localPosition.x);
-				gameObject.transform.localPosition = localPosition;
+				barricade.transform.localPosition = localPosition;
 			}
 			// Takes x from the object's world position after the side flip, sets y to 0 and z to
 			// the computed value.
-			gameObject.transform.localPosition = new Vector3(gameObject.transform.position.x, 0f, this.M);
-			this.i++;
+			barricade.transform.localPosition = new Vector3(barricade.transform.position.x, 0f, this.rowZ);
+			this.row++;
 		}
 		this.mapOffset += 200f;
 		this.numPoint++;
-		this.i = 0;
+		this.row = 0;
 		// The wrap keeps numPoint inside the switch cases. A value outside 0 to 9 would leave
 		// BarricadesCe null, and GetLength would throw.
 		this.numPoint %= 10;
 	}
 
-	public void BarricadesFactoryTwo(int nM, int index1, int m_Mark)
+	public void BarricadesFactoryTwo(int z, int index, int mark)
 	{
-		GameObject gameObject = UnityEngine.Object.Instantiate(this.m_BarricadeList[index1]) as GameObject;
-		gameObject.transform.parent = this.enemyParent.transform;
+		GameObject barricade = Instantiate(this.m_BarricadeList[index]) as GameObject;
+		barricade.transform.parent = this.enemyParent.transform;
 		Vector3 localPosition;
-		if (m_Mark == 1)
+		if (mark == 1)
 		{
-			localPosition = gameObject.transform.localPosition;
+			localPosition = barricade.transform.localPosition;
 			localPosition.x = -Mathf.Abs(localPosition.x);
-			gameObject.transform.localPosition = localPosition;
+			barricade.transform.localPosition = localPosition;
 		}
 		else
 		{
-			localPosition = gameObject.transform.localPosition;
+			localPosition = barricade.transform.localPosition;
 			localPosition.x = Mathf.Abs(localPosition.x);
-			gameObject.transform.localPosition = localPosition;
+			barricade.transform.localPosition = localPosition;
 		}
-		gameObject.transform.localPosition = new Vector3(gameObject.transform.position.x, 0f, (float)nM);
+		barricade.transform.localPosition = new Vector3(barricade.transform.position.x, 0f, z);
 	}
 
 	/// <summary>
