@@ -52,7 +52,7 @@ public class EXP : MonoBehaviour
 		for (int i = 1; i <= 10; i++)
 		{
 			// Level 1 gives fang[4] + 5 + 1 = 8 + 6 = 14. Level 10 gives 610 + 5 + 100 = 715.
-			this.value = this.fang[i + 3] + 5.0 + (double)(i * i);
+			this.value = this.fang[i + 3] + 5.0 + i * i;
 			this.ExpJin[i - 1] = this.value;
 		}
 	}
@@ -61,7 +61,7 @@ public class EXP : MonoBehaviour
 	{
 		for (int i = 11; i <= 20; i++)
 		{
-			this.value = this.fang[i - 7] + 700.0 + (double)(i * i);
+			this.value = this.fang[i - 7] + 700.0 + i * i;
 			this.ExpJin[i - 1] = this.value;
 		}
 	}
@@ -70,7 +70,7 @@ public class EXP : MonoBehaviour
 	{
 		for (int i = 21; i <= 30; i++)
 		{
-			this.value = this.fang[i - 12] + 1700.0 + (double)(i * i);
+			this.value = this.fang[i - 12] + 1700.0 + i * i;
 			this.ExpJin[i - 1] = this.value;
 		}
 	}
@@ -82,7 +82,7 @@ public class EXP : MonoBehaviour
 			// The divisor falls by step each level, from 2.5 at level 31 to 1.0 at level 100.
 			// Level 31 gives 29791 / 2.5 = 11916 after truncation; level 100 gives 1000000.
 			this.value = i * i * i / (2.5f - this.step * (i - 31));
-			this.ExpJin[i - 1] = (double)((int)this.value);
+			this.ExpJin[i - 1] = (int)this.value;
 		}
 		StateMain.ExpJin = this.ExpJin;
 	}
