@@ -6,7 +6,7 @@ using UnityEngine;
 
 public class DrawPngSprite : MonoBehaviour
 {
-	private int i;
+	private int frameIndex;
 
 	private int j;
 
@@ -36,8 +36,8 @@ public class DrawPngSprite : MonoBehaviour
 
 	private void Start()
 	{
-		base.InvokeRepeating("SkillWaitView", 0f, 0.09f);
-		base.InvokeRepeating("SkillWaitGlint", 0f, 0.2f);
+		InvokeRepeating("SkillWaitView", 0f, 0.09f);
+		InvokeRepeating("SkillWaitGlint", 0f, 0.2f);
 	}
 
 	private void Update()
@@ -49,7 +49,7 @@ public class DrawPngSprite : MonoBehaviour
 		if (StateMain.OnGame || StateMain.OnDeath)
 		{
 			// The modulo wraps the growing counter, so the twelve frames loop.
-			this.SkillWaitSprite.spriteName = this.thisName[this.i++ % 12];
+			this.SkillWaitSprite.spriteName = this.thisName[this.frameIndex++ % 12];
 		}
 	}
 

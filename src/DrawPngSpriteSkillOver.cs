@@ -9,7 +9,7 @@ public class DrawPngSpriteSkillOver : MonoBehaviour
 {
 	public UISprite SkillOverSprite;
 
-	private int i;
+	private int frameIndex;
 
 	private string[] thisName = new string[]
 	{
@@ -23,20 +23,20 @@ public class DrawPngSpriteSkillOver : MonoBehaviour
 
 	private void Start()
 	{
-		base.InvokeRepeating("SkillOverView", 0f, 0.2f);
+		InvokeRepeating("SkillOverView", 0f, 0.2f);
 	}
 
 	private void SkillOverView()
 	{
 		if (StateMain.OnGame || StateMain.OnDeath)
 		{
-			this.SkillOverSprite.spriteName = this.thisName[Math.Min(this.i++, 5)];
-			// The seventh call keeps SkillOver06 and raises i to 7, which ends the
+			this.SkillOverSprite.spriteName = this.thisName[Math.Min(this.frameIndex++, 5)];
+			// The seventh call keeps SkillOver06 and raises frameIndex to 7, which ends the
 			// animation.
-			if (this.i > 6)
+			if (this.frameIndex > 6)
 			{
-				base.CancelInvoke("SkillOverView");
-				UnityEngine.Object.Destroy(base.gameObject);
+				CancelInvoke("SkillOverView");
+				Destroy(gameObject);
 			}
 		}
 	}
