@@ -79,7 +79,7 @@ public class AudioControl : MonoBehaviour
 	{
 		// The scene is searched only once, here, so UIPlaySound components created after Start
 		// never get updates from SetSoundValue.
-		this.m_UIPS = UnityEngine.Object.FindObjectsOfType<UIPlaySound>();
+		this.m_UIPS = FindObjectsOfType<UIPlaySound>();
 		// GetFloat returns 0 for a missing key, so both channels start muted until a value has
 		// been saved.
 		this.m_MusicValue = PlayerPrefs.GetFloat("musci");
@@ -147,7 +147,7 @@ public class AudioControl : MonoBehaviour
 		this.ddwen.Play();
 		// Invoke finds the method by its name string, so renaming huifu stops the music from
 		// coming back.
-		base.Invoke("huifu", 4f);
+		Invoke("huifu", 4f);
 	}
 
 	private void huifu()

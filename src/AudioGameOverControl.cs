@@ -21,7 +21,7 @@ public class AudioGameOverControl : MonoBehaviour
 	private void Start()
 	{
 		// Overwrites any array assigned in the inspector with the components found in the scene.
-		this.m_UIPS = UnityEngine.Object.FindObjectsOfType<UIPlaySound>();
+		this.m_UIPS = FindObjectsOfType<UIPlaySound>();
 		this.m_MusicValue = PlayerPrefs.GetFloat("musci");
 		this.m_SoundValue = PlayerPrefs.GetFloat("sound");
 		Debug.Log("找到的音频数量：" + this.m_UIPS.Length);

@@ -8,11 +8,11 @@ public class AudioSouceSelfDestory : MonoBehaviour
 {
 	private void Start()
 	{
-		base.Invoke("DestroySelf", 0.5f);
+		Invoke("DestroySelf", 0.5f);
 	}
 
 	private void DestroySelf()
 	{
-		UnityEngine.Object.Destroy(base.gameObject);
+		Destroy(gameObject);
 	}
 }

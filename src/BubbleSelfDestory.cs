@@ -8,9 +8,9 @@ public class BubbleSelfDestory : MonoBehaviour
 {
 	private void Update()
 	{
-		if (Time.frameCount % 50 == 0 && base.transform.localPosition.y >= 1170f)
+		if (Time.frameCount % 50 == 0 && transform.localPosition.y >= 1170f)
 		{
-			UnityEngine.Object.Destroy(base.gameObject);
+			Destroy(gameObject);
 		}
 	}
 }
