@@ -129,7 +129,7 @@ public class GameOverTests : Game
 
     // ---- Rules ----
 
-    // Gold and score: x (1 + level x 1% + the drawn bonus). A drawn gold bonus counts (issue 6, mend 1).
+    // Gold and score: x (1 + level x 1% + the drawn bonus). A drawn gold bonus counts.
     [Theory]
     [InlineData(null, 111, 1101)]
     [InlineData("金币加成+30%", 141, 1101)]
@@ -144,7 +144,7 @@ public class GameOverTests : Game
         Assert.Equal(score, Pref("high"));
     }
 
-    // Issue 15, find 12: the gold tick sounds while the gold counts, not on after it stops at a multiple of 7 (56).
+    // The gold tick sounds while the gold counts, not on after it stops at a multiple of 7 (56).
     [Fact]
     public void Settlement_BelowTheHighScoreShowsTheResultPanelCountsUpAndKeepsTheHigh()
     {
@@ -200,8 +200,8 @@ public class GameOverTests : Game
         Assert.All(buttons, b => Assert.Equal(shutNextTime.Contains(b), Shut(b)));
     }
 
-    // The saved music and sound volumes apply to the music, the effects, the buttons and each gold tick (issue 6, mend 9);
-    // the tick goes at its clip's end (issue 11, wire 2).
+    // The saved music and sound volumes apply to the music, the effects, the buttons and each gold tick;
+    // the tick goes at its clip's end.
     [Fact]
     public void Audio_AppliesTheSavedVolumesToTheMusicTheButtonsAndTheGoldTicks()
     {

@@ -153,7 +153,7 @@ public class GameTests : Game
         Assert.Empty(Engine.Errors);
     }
 
-    // Also mend 4 of issue 6: the dropped prop travels with EnemyParent and the girl reaches it.
+    // Also: the dropped prop travels with EnemyParent and the girl reaches it.
     // With the start's fixed seed the first prop is a star dropped within the girl's reach.
     [Fact]
     public void Job18_AKillDropsAPropThatTravelsWithTheTrack_TheGirlPicksUpTheStarAndScoreTriples()
@@ -249,7 +249,7 @@ public class GameTests : Game
         Assert.Empty(Engine.Errors);
     }
 
-    // Issue 11, wire 3: the tip's TweenScale calls FontScale when it finishes, which clears the tip 2 s later.
+    // The tip's TweenScale calls FontScale when it finishes, which clears the tip 2 s later.
     [Fact]
     public void Job21_DrawnAchievementsAreTrackedInTheRunAndAReachedOneIsShownAndSavedDone()
     {
@@ -277,7 +277,7 @@ public class GameTests : Game
     }
 
     // SkillCanUse, Shield, DrawPngSprite, DrawPngSpriteSkillOver, AttackEffect, DranoVex_MagicPoofDestroy, NewAchievementDetroy;
-    // also mend 6 of issue 6: AttackEffect and SkillOver end on their last frame.
+    // Also: AttackEffect and SkillOver end on their last frame.
     [Fact]
     public void Job22_EffectsOfTheRunPlayTheirFramesAndGo()
     {
@@ -435,7 +435,7 @@ public class GameTests : Game
         Assert.True(Until(() => Active("FireWorks"), 25));
         Assert.Equal("20", Text("Big_Label"));
         Assert.Equal("20", Text("HitCount_Label"));
-        Assert.Equal("20", Text("AddGold_Label")); // issue 15, find 4: the gold shown is the gold paid
+        Assert.Equal("20", Text("AddGold_Label")); // the gold shown is the gold paid
         Assert.True(Find<AudioSource>("FireWorksAudio").isPlaying);
         int coins = StateMain.CoinNum;
         Run("wait 1.9");
@@ -443,7 +443,7 @@ public class GameTests : Game
         Assert.True(Until(() => StateMain.CoinNum >= coins + 20, 3));
     }
 
-    // Mend 2 of issue 6: the rush reads playLv as the int it is, so a higher level rushes longer (5 s + 0.2 s a level).
+    // The rush reads playLv as the int it is, so a higher level rushes longer (5 s + 0.2 s a level).
     [Fact]
     public void RushLastsLongerAtAHigherLevel()
     {
@@ -458,7 +458,7 @@ public class GameTests : Game
         Assert.Equal(12, StateMain.MapSpeed);
     }
 
-    // Issue 15, find 11: a death ends the star's triple score, whose timer it stops.
+    // A death ends the star's triple score, whose timer it stops.
     [Fact]
     public void DeathEndsTheStarsTripleScore()
     {
@@ -471,7 +471,7 @@ public class GameTests : Game
         Assert.False(StateMain.UseScere3);
     }
 
-    // Mend 3 of issue 6: with a drawn set [finished, open, open] the first open entry is tracked and can finish.
+    // With a drawn set [finished, open, open] the first open entry is tracked and can finish.
     [Fact]
     public void AFinishedFirstEntryDoesNotHideTheNextOne()
     {
@@ -487,7 +487,7 @@ public class GameTests : Game
         Assert.Equal(1, IsOk("gameData.dat", 114));
     }
 
-    // Mend 5 of issue 10: a collected coin raises the drawn coin achievements.
+    // A collected coin raises the drawn coin achievements.
     [Fact]
     public void ACollectedCoinRaisesTheDrawnCoinAchievements()
     {
@@ -503,7 +503,7 @@ public class GameTests : Game
         Assert.Matches("^一局拿到50个金币==[1-9]", Text("Achievement1_Label"));
     }
 
-    // Mend 5 of issue 6: the ice bullets turn toward the monster nearest the girl.
+    // The ice bullets turn toward the monster nearest the girl.
     [Fact]
     public void IceBulletsHomeOnTheNearestMonster()
     {

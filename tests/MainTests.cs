@@ -326,7 +326,7 @@ public class MainTests : Game
     public void ExpTable_LevelUpNeedsGold_Level100IsTheEnd()
     {
         Menus();
-        PlayerPrefs.SetInt("playLv", 0); // issue 15, find 5: level 0 has no table entry and goes up for nothing
+        PlayerPrefs.SetInt("playLv", 0); // level 0 has no table entry and goes up for nothing
         Run("load 0", "wait 0.1", "click ButtonUP", "wait 0.6");
         Assert.Equal(1, Pref("playLv"));
         Assert.Equal(2000, Pref("goldNum"));
@@ -348,7 +348,7 @@ public class MainTests : Game
         Assert.Equal("-----", Text("NeedGold"));
     }
 
-    // Issue 11, wire 1: the shop opened from the props, info or achievements panel goes back to it, until that panel's back button is used.
+    // The shop opened from the props, info or achievements panel goes back to it, until that panel's back button is used.
     [Theory]
     [InlineData("StartButton", "PropBack", "PropPanel", "AddGlodButton")]
     [InlineData("InfoButton", "InfoBack", "InfoPanel", "AddDiamondButton")]
@@ -365,7 +365,7 @@ public class MainTests : Game
         Assert.True(!shown() && Active("MainMenu"));
     }
 
-    // Mend 1 of issue 10: a relaunch the same day with the day unclaimed pays the day the panel shows.
+    // A relaunch the same day with the day unclaimed pays the day the panel shows.
     [Fact]
     public void DailyLogin_SameDayKeepsTheCountAndPaysTheUnclaimedDay_AGapStartsAgain()
     {
