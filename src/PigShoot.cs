@@ -28,8 +28,8 @@ public class PigShoot : MonoBehaviour {
 	float TimeJG = 4;
 	float angle_;
 	float _angle ;
-	float x_a;
-	float x_b;
+	float targetSqrDistance;
+	float monsterSqrDistance;
 	float wTurn;
 	int zhenshu;
 	float myLocalScale = 1;
@@ -78,21 +78,21 @@ public class PigShoot : MonoBehaviour {
 	}
 	void JiaoDuJiSuan(){
 		if(name=="tp"){
-			foreach(GameObject aa in StateMain.MonsterList){
+			foreach(GameObject monster in StateMain.MonsterList){
 				if(target ==null){
-					target = aa;
+					target = monster;
 				}
-				else if(aa==null){
+				else if(monster==null){
 					print("  StateMain.MonsterList : "+StateMain.MonsterList+"\n Num : "+StateMain.MonsterList.Count);
 					target = null;
 				}
 				else{
-					x_a = (Girl.transform.position.x-target.transform.position.x)*(Girl.transform.position.x-target.transform.position.x)+(Girl.transform.position.z-target.transform.position.z)*(Girl.transform.position.z-target.transform.position.z);
-					x_b = (Girl.transform.position.x-aa.transform.position.x)*(Girl.transform.position.x-aa.transform.position.x)+(Girl.transform.position.z-aa.transform.position.z)*(Girl.transform.position.z-aa.transform.position.z);
-					if(x_a>x_b){
+					targetSqrDistance = (Girl.transform.position.x-target.transform.position.x)*(Girl.transform.position.x-target.transform.position.x)+(Girl.transform.position.z-target.transform.position.z)*(Girl.transform.position.z-target.transform.position.z);
+					monsterSqrDistance = (Girl.transform.position.x-monster.transform.position.x)*(Girl.transform.position.x-monster.transform.position.x)+(Girl.transform.position.z-monster.transform.position.z)*(Girl.transform.position.z-monster.transform.position.z);
+					if(targetSqrDistance>monsterSqrDistance){
 						if(target.transform.position.z>-94){
-							target = aa;
-							x_a = x_b;
+							target = monster;
+							targetSqrDistance = monsterSqrDistance;
 						}
 					}
 				}
@@ -114,7 +114,7 @@ public class PigShoot : MonoBehaviour {
 				}
 			}
 			_angle = gameObject.transform.eulerAngles.y;
-			cTuen = (Mathf.Sqrt(x_a)/projectSpeed)*(TimeJG/2);
+			cTuen = (Mathf.Sqrt(targetSqrDistance)/projectSpeed)*(TimeJG/2);
 			if(cTuen != 0f){
 				curAngle = (angle - gameObject.transform.eulerAngles.y)%360 /cTuen + curAngle ;
 			}
@@ -172,47 +172,47 @@ public class PigShoot : MonoBehaviour {
 			int isOKNewbieGuide = PlayerPrefs.GetInt("IsOKNewbieGuide");
 			if(isOKNewbieGuide == 5)
 			{
-				NewbieGuide obj = FindObjectOfType(typeof(NewbieGuide)) as NewbieGuide;
-				if(obj != null)
+				NewbieGuide newbieGuide = FindObjectOfType(typeof(NewbieGuide)) as NewbieGuide;
+				if(newbieGuide != null)
 				{
-					obj.m_NewbieGuideState = NewbieGuideState.SkillFull;
+					newbieGuide.m_NewbieGuideState = NewbieGuideState.SkillFull;
 					Debug.Log ("击中的第一个怪物："+col.transform.tag);
 				}
 			}
 			//成就需求统计----Begin-------------
-			AchievementSituation time = GameObject.FindGameObjectWithTag("AchievementSituation").GetComponent<AchievementSituation>();
-			if(time.m_RandomAchievement.m_AchievementDic.ContainsKey("CumulativeKillBigMonster") == true){
+			AchievementSituation achievementSituation = GameObject.FindGameObjectWithTag("AchievementSituation").GetComponent<AchievementSituation>();
+			if(achievementSituation.m_RandomAchievement.m_AchievementDic.ContainsKey("CumulativeKillBigMonster") == true){
 				if(col.transform.tag == "enemyL"){
-					time.CumulativeKillBigMonster++;
+					achievementSituation.CumulativeKillBigMonster++;
 				}
 			}
-			if(time.m_RandomAchievement.m_AchievementDic.ContainsKey("CumulativeKillMiddleMonster") == true){
+			if(achievementSituation.m_RandomAchievement.m_AchievementDic.ContainsKey("CumulativeKillMiddleMonster") == true){
 				if(col.transform.tag == "enemyM"){
-					time.CumulativeKillMiddleMonster++;
+					achievementSituation.CumulativeKillMiddleMonster++;
 				}
 			}
-			if(time.m_RandomAchievement.m_AchievementDic.ContainsKey("CumulativeKillSmallMonster") == true){
+			if(achievementSituation.m_RandomAchievement.m_AchievementDic.ContainsKey("CumulativeKillSmallMonster") == true){
 				if(col.transform.tag == "enemyS"){
-					time.CumulativeKillSmallMonster++;
+					achievementSituation.CumulativeKillSmallMonster++;
 				}
 			}
-			if(time.m_RandomAchievement.m_AchievementDic.ContainsKey("OneBureauKillBigMonster") == true){
+			if(achievementSituation.m_RandomAchievement.m_AchievementDic.ContainsKey("OneBureauKillBigMonster") == true){
 				if(col.transform.tag == "enemyL"){
-					time.OneBureauKillBigMonster++;
+					achievementSituation.OneBureauKillBigMonster++;
 				}
 			}
-			if(time.m_RandomAchievement.m_AchievementDic.ContainsKey("OneBureauKillMiddleMonster") == true){
+			if(achievementSituation.m_RandomAchievement.m_AchievementDic.ContainsKey("OneBureauKillMiddleMonster") == true){
 				if(col.transform.tag == "enemyM"){
-					time.OneBureauKillMiddleMonster++;
+					achievementSituation.OneBureauKillMiddleMonster++;
 				}
 			}
-			if(time.m_RandomAchievement.m_AchievementDic.ContainsKey("OneBureauKillSmallMonster") == true){
+			if(achievementSituation.m_RandomAchievement.m_AchievementDic.ContainsKey("OneBureauKillSmallMonster") == true){
 				if(col.transform.tag == "enemyS"){
-					time.OneBureauKillSmallMonster++;
+					achievementSituation.OneBureauKillSmallMonster++;
 				}
 			}
-			if(time.m_RandomAchievement.m_AchievementDic.ContainsKey("CumulativeAttackCount") == true){
-				time.CumulativeAttackCount++;
+			if(achievementSituation.m_RandomAchievement.m_AchievementDic.ContainsKey("CumulativeAttackCount") == true){
+				achievementSituation.CumulativeAttackCount++;
 			}
 			//成就需求统计----End---------------
 			hit.m_HitCount ++;
@@ -283,11 +283,11 @@ public class PigShoot : MonoBehaviour {
 
 		StateMain.shaguai++;
 
-		float a = gameObject.transform.position.x - Girl.transform.position.x;//得到z方向与被攻击物体的夹角
-		if(a == 0){
+		float offsetX = gameObject.transform.position.x - Girl.transform.position.x;//得到z方向与被攻击物体的夹角
+		if(offsetX == 0){
 			angle =0;
 		}else{
-			angle = 57.295780181884766f * Mathf.Atan((gameObject.transform.position.z - Girl.transform.position.z)/a);
+			angle = 57.295780181884766f * Mathf.Atan((gameObject.transform.position.z - Girl.transform.position.z)/offsetX);
 		}
 		if(gameObject.transform.position.z - Girl.transform.position.z>0){
 			if(angle >0){
