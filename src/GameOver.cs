@@ -64,16 +64,16 @@ public class GameOver : MonoBehaviour
 
 		m_SoundValue = PlayerPrefs.GetFloat("sound");
 		//获取金币数字
-		int num = PlayerPrefs.GetInt("goldNum");
+		int goldNum = PlayerPrefs.GetInt("goldNum");
 
-		int num2 = PlayerPrefs.GetInt("heartNum");
+		int heartNum = PlayerPrefs.GetInt("heartNum");
 
 		//防修改
-		if(num <= 0)
+		if(goldNum <= 0)
 		{
 			PlayerPrefs.SetInt("goldNum",0);
 		}
-		if(num2 <= 0 )
+		if(heartNum <= 0 )
 		{
 			PlayerPrefs.SetInt("heartNum",0);
 		}
@@ -341,8 +341,8 @@ public class GameOver : MonoBehaviour
 	private void playGoldAudio()
 	{
 
-		AudioSource a = Instantiate(gold) as AudioSource;
-		a.volume = m_SoundValue;
-		a.Play();
+		AudioSource goldSound = Instantiate(gold) as AudioSource;
+		goldSound.volume = m_SoundValue;
+		goldSound.Play();
 	}
 }
