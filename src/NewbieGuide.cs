@@ -24,21 +24,21 @@ public class NewbieGuide : MonoBehaviour {
 	public bool m_Test;
 	public UILabel[] m_UILabel1;
 	public int m_OnApplicationPauseMain;
-	private int m_Temp1;
-	private int m_Temp2;
+	private int m_MainPauseCount;
+	private int m_GamePauseCount;
 	public GameObject m_RedPoint;//红点提示
 	public GameObject m_EveryDayPanel;//每日签到
 	public GameObject m_Mask2;
 	void OnApplicationPause(){
 		if(Application.loadedLevelName == "Main"){
-			m_Temp1++;
-			PlayerPrefs.SetInt("OnApplicationPause",m_Temp1);
-			Debug.Log ("退出了游戏:================="+m_Temp1);
+			m_MainPauseCount++;
+			PlayerPrefs.SetInt("OnApplicationPause",m_MainPauseCount);
+			Debug.Log ("退出了游戏:================="+m_MainPauseCount);
 		}
 		if(Application.loadedLevelName == "Game"){
-			m_Temp2++;
-			PlayerPrefs.SetInt("OnApplicationPause",m_Temp2);
-			Debug.Log ("退出了游戏:================="+m_Temp2);
+			m_GamePauseCount++;
+			PlayerPrefs.SetInt("OnApplicationPause",m_GamePauseCount);
+			Debug.Log ("退出了游戏:================="+m_GamePauseCount);
 		}
 	}
 	void Start () {
