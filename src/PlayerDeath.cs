@@ -26,11 +26,11 @@ public class PlayerDeath : MonoBehaviour {
 
     private GameObject aGlibt;
 
-    private GameObject bGlibt;
+    private GameObject aShield;
 
     private GameObject aSkillOver;
 
-    private int[] HeartNum = new int[5];
+    private int[] heartCosts = new int[5];
 
     private int howToUse = -1;
 
@@ -123,11 +123,11 @@ public class PlayerDeath : MonoBehaviour {
         m_HPControl.UpdateBlood(blood);
          speedLine.SetActive(false);
 
-        HeartNum[0] = 1;
-        HeartNum[1] = 2;
-        HeartNum[2] = 4;
-        HeartNum[3] = 4;
-        HeartNum[4] = 6;
+        heartCosts[0] = 1;
+        heartCosts[1] = 2;
+        heartCosts[2] = 4;
+        heartCosts[3] = 4;
+        heartCosts[4] = 6;
 
          wudi.SetActive(false);
 
@@ -169,13 +169,13 @@ public class PlayerDeath : MonoBehaviour {
     }
     private void AddShield()
     {
-        if (bGlibt == null)
+        if (aShield == null)
         {
-            bGlibt = Instantiate(shield, new Vector3(transform.position.x, transform.position.y + 1.1f, transform.position.z - 0.1f), transform.rotation) as GameObject;
-            bGlibt.transform.parent = transform;
-            bGlibt.transform.localEulerAngles = new Vector3(31, 0, 0);
-            bGlibt.transform.localScale = new Vector3(0.1f,0.1f,0.1f );
-            bGlibt.name = "shield";
+            aShield = Instantiate(shield, new Vector3(transform.position.x, transform.position.y + 1.1f, transform.position.z - 0.1f), transform.rotation) as GameObject;
+            aShield.transform.parent = transform;
+            aShield.transform.localEulerAngles = new Vector3(31, 0, 0);
+            aShield.transform.localScale = new Vector3(0.1f,0.1f,0.1f );
+            aShield.name = "shield";
         }
     }
     private void RemoveGlint()
@@ -187,9 +187,9 @@ public class PlayerDeath : MonoBehaviour {
     }
     private void RemoveGlintb()
     {
-        if (bGlibt != null)
+        if (aShield != null)
         {
-            Destroy(bGlibt);
+            Destroy(aShield);
         }
     }
     /// <summary>
@@ -353,7 +353,7 @@ public class PlayerDeath : MonoBehaviour {
             hit.ShowAttackTimes();
             if (StateMain.Super > 0)
             {
-                if ( bGlibt != null && bGlibt.name == "shield" && StateMain.Super == 1) {
+                if ( aShield != null && aShield.name == "shield" && StateMain.Super == 1) {
                     print("消除无敌状态 xiaochuwudi");
                     StartCoroutine(UseSuperMan(0f));
                 }
@@ -383,8 +383,8 @@ public class PlayerDeath : MonoBehaviour {
         //与障碍物相关的碰撞
         if ("BarricadesSmall" == col.transform.tag || col.transform.tag == "Barricades") {
             if (wudi.active || GR.huojian.active || IsInvoking("linging")) {
-                GameObject aaaaa = Instantiate(m_DranoVexMagicPoof) as GameObject;
-                aaaaa.transform.localPosition = col.gameObject.transform.position;
+                GameObject poof = Instantiate(m_DranoVexMagicPoof) as GameObject;
+                poof.transform.localPosition = col.gameObject.transform.position;
                 ps.coinNum = 3;
                 ps.madeACoin(col.transform.position);
                 Destroy(col.gameObject);
@@ -403,7 +403,7 @@ public class PlayerDeath : MonoBehaviour {
         }
         else if ("BarricadesSmall" == col.transform.tag) {
             //雷达碰撞小障碍处理
-            if (bGlibt != null && bGlibt.name == "shield" && StateMain.Super == 1)
+            if (aShield != null && aShield.name == "shield" && StateMain.Super == 1)
             {
                 StartCoroutine(UseSuperMan(0f));
                 ps.coinNum = 5;
@@ -420,8 +420,8 @@ public class PlayerDeath : MonoBehaviour {
                     GameOver();
                 }
                 CameraShake();
-                GameObject aaaaa = Instantiate(m_DranoVexMagicPoof) as GameObject;
-                aaaaa.transform.localPosition = col.gameObject.transform.position;
+                GameObject poof = Instantiate(m_DranoVexMagicPoof) as GameObject;
+                poof.transform.localPosition = col.gameObject.transform.position;
             }
             StartCoroutine(TriggerDestory(col.gameObject));
         }
@@ -453,7 +453,7 @@ public class PlayerDeath : MonoBehaviour {
                  }
 
                 StartCoroutine(TriggerDestory(col.gameObject));
-                if (bGlibt != null && bGlibt.name == "shield")
+                if (aShield != null && aShield.name == "shield")
                 {
 
                 }
@@ -601,14 +601,14 @@ public class PlayerDeath : MonoBehaviour {
             achievementSituation.CumulativePickupSprint++;
         }
 
-        float nnn = PlayerPrefs.GetInt("playLv") * 0.2f;
+        float bonusTime = PlayerPrefs.GetInt("playLv") * 0.2f;
         StateMain.Super++;
         StateMain.isShoot = false;
         print("加  Rush" + StateMain.Super);
         GR.Fly();
         StateMain.MapSpeed = rushSpeed;
         speedLine.SetActive(true);
-        StartCoroutine(StartFlyKO(5f + nnn));
+        StartCoroutine(StartFlyKO(5f + bonusTime));
     }
     /// <summary>
     /// 发光效果
@@ -759,7 +759,7 @@ public class PlayerDeath : MonoBehaviour {
         else
         {
             howToUse++;
-            heartNum.text = HeartNum[howToUse] + string.Empty;
+            heartNum.text = heartCosts[howToUse] + string.Empty;
             revivePanel.SetActive(true);
             int curState = PlayerPrefs.GetInt("IsOKNewbieGuide");
             if (curState != 7)
@@ -815,9 +815,9 @@ public class PlayerDeath : MonoBehaviour {
         StateMain.Super = 0;
         canMove = true;
         revivePanel.SetActive(false);
-         if (PlayerPrefs.GetInt("heartNum") - HeartNum[howToUse] >= 0)
+         if (PlayerPrefs.GetInt("heartNum") - heartCosts[howToUse] >= 0)
          {
-             PlayerPrefs.SetInt("heartNum", PlayerPrefs.GetInt("heartNum") - HeartNum[howToUse]);
+             PlayerPrefs.SetInt("heartNum", PlayerPrefs.GetInt("heartNum") - heartCosts[howToUse]);
          }
          else
          {
@@ -884,16 +884,16 @@ public class PlayerDeath : MonoBehaviour {
             myColor = near;
         }
         face.renderer.material.color = new Color(1, 1, 1, myColor);
-        Material myMaterial2 = hair.renderer.material;
+        Material hairMaterial = hair.renderer.material;
 
 
 
-        Color newColor2 = new Color(1, 1, 1, myColor);
+        Color blinkColor = new Color(1, 1, 1, myColor);
 
-        shose.renderer.material.color = newColor2;
-        bodydown.renderer.material.color = newColor2;
-        body.renderer.material.color = newColor2;
-        myMaterial2.color = newColor2;
+        shose.renderer.material.color = blinkColor;
+        bodydown.renderer.material.color = blinkColor;
+        body.renderer.material.color = blinkColor;
+        hairMaterial.color = blinkColor;
     }
 
  
