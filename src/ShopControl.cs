@@ -332,21 +332,21 @@ public class ShopControl : MonoBehaviour {
 
     void OnLookEvent(GameObject go)
     {
-        string temp = go.name.Split(new char[] { '_' }, System.StringSplitOptions.RemoveEmptyEntries)[1];
+        string weaponName = go.name.Split(new char[] { '_' }, System.StringSplitOptions.RemoveEmptyEntries)[1];
         
-        OnEventObject("Look", temp);
+        OnEventObject("Look", weaponName);
     }
 
     void OnEquipEvent(GameObject go)
     {
-        int bigState = PlayerPrefs.GetInt("BuyFire");
+        int fireState = PlayerPrefs.GetInt("BuyFire");
         int iceState = PlayerPrefs.GetInt("BuyIce");
         int lightingState = PlayerPrefs.GetInt("BuyLighting");
-        int juState = PlayerPrefs.GetInt("BuyBig");
+        int bigState = PlayerPrefs.GetInt("BuyBig");
 
-        string temp = go.name.Split(new char[] { '_' }, System.StringSplitOptions.RemoveEmptyEntries)[1];
+        string weaponName = go.name.Split(new char[] { '_' }, System.StringSplitOptions.RemoveEmptyEntries)[1];
         
-        OnEventObject("Equip", temp);
+        OnEventObject("Equip", weaponName);
 
         go.collider.enabled = false;
         go.GetComponentInChildren<UILabel>().text = "已装备";
@@ -367,7 +367,7 @@ public class ShopControl : MonoBehaviour {
 
             string _temp = m_EquipButtons[i].name.Split(new char[] { '_' }, System.StringSplitOptions.RemoveEmptyEntries)[1];
 
-            if (bigState == 0 && _temp == PiLi)
+            if (fireState == 0 && _temp == PiLi)
             {
                 m_EquipButtons[i].collider.enabled = false;
                 m_EquipButtons[i].GetComponent<UIButton>().UpdateColor(false, false);
@@ -385,7 +385,7 @@ public class ShopControl : MonoBehaviour {
                 m_EquipButtons[i].GetComponent<UIButton>().UpdateColor(false, false);
             }
 
-            if (juState == 0 && _temp == JuWuBa)
+            if (bigState == 0 && _temp == JuWuBa)
             {
                 m_EquipButtons[i].collider.enabled = false;
                 m_EquipButtons[i].GetComponent<UIButton>().UpdateColor(false, false);
