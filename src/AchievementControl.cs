@@ -95,16 +95,14 @@ public class AchievementControl : MonoBehaviour
         // Needs an EveryDayLogin in the scene, since FindObjectOfType returns null otherwise.
         // Calling it in Awake runs CreateGameData ahead of every Start, including the gameData.dat
         // read in this class.
-        EveryDayLogin everydaylogin = FindObjectOfType<EveryDayLogin>();
-        everydaylogin.CreateGameData();
+        FindObjectOfType<EveryDayLogin>().CreateGameData();
     }
     // Use this for initialization
     void Start()
     {
         // Must stay ahead of the reads below: the EveryDayLogin call runs first, then
         // randomData.dat is read and then gameData.dat.
-        EveryDayLogin everyday = FindObjectOfType<EveryDayLogin>();
-        everyday.CreateRadmonData();
+        FindObjectOfType<EveryDayLogin>().CreateRadmonData();
 
         m_CurrentRandom = new List<Achievement>();
         m_RandomVals = new List<int>();
