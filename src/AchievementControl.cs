@@ -117,13 +117,13 @@ public class AchievementControl : MonoBehaviour
         List<GameObject> isOkAchievement = new List<GameObject>();
         List<GameObject> hasReceiveAchievement = new List<GameObject>();
 
-        List<GameObject> CumulativeNoReceive = new List<GameObject>();
+        List<GameObject> drawnAchievement = new List<GameObject>();
 
         //拿到随机生成的成就的数量
-        List<Achievement> New = m_Achievements;
-        // New keeps the reference to the randomData.dat list while the second GetAchievement call
+        List<Achievement> randomSet = m_Achievements;
+        // randomSet keeps the reference to the randomData.dat list while the second GetAchievement call
         // reassigns m_Achievements to the gameData.dat list.
-        int randomCount = New.Count;
+        int randomCount = randomSet.Count;
         m_Count1 = randomCount;//拿到成就的数量
 
         for (int i = 0; i < m_Achievements.Count; i++)
@@ -132,13 +132,13 @@ public class AchievementControl : MonoBehaviour
             // attached, and the Receive, OK and NO children keep their prefab state.
             if (m_Achievements[i].m_IsOk == 0)
             {
-                string name1 = m_Achievements[i].m_AchievementName;
-                int reward1 = m_Achievements[i].m_Reward;
-                int markup1 = m_Achievements[i].m_Markup;
+                string achievementName = m_Achievements[i].m_AchievementName;
+                int reward = m_Achievements[i].m_Reward;
+                int markup = m_Achievements[i].m_Markup;
                 GameObject button = Instantiate(m_Btn) as GameObject;
-                button.transform.FindChild("AchievementName_Label").GetComponent<UILabel>().text = name1;
-                button.transform.FindChild("GlodCount_Label").GetComponent<UILabel>().text = "获得" + reward1.ToString() + "金币";
-                button.transform.FindChild("Markup_Label").GetComponent<UILabel>().text = markup1.ToString();
+                button.transform.FindChild("AchievementName_Label").GetComponent<UILabel>().text = achievementName;
+                button.transform.FindChild("GlodCount_Label").GetComponent<UILabel>().text = "获得" + reward.ToString() + "金币";
+                button.transform.FindChild("Markup_Label").GetComponent<UILabel>().text = markup.ToString();
                 button.transform.localScale = m_Scale;
                 notOkAchievement.Add(button);
             }
@@ -164,9 +164,9 @@ public class AchievementControl : MonoBehaviour
                 continue;
             }
             //计算完成的成就的数量.
-            for (int k = 0; k < New.Count; k++)
+            for (int k = 0; k < randomSet.Count; k++)
             {
-                if (New[k].m_Markup == m_Achievements[j].m_Markup)
+                if (randomSet[k].m_Markup == m_Achievements[j].m_Markup)
                 {
                     if (m_Achievements[j].m_IsOk == 1)
                     {
@@ -180,13 +180,13 @@ public class AchievementControl : MonoBehaviour
             // is never parented under m_Parent.
             if (m_Achievements[j].m_IsOk == 1)
             {
-                string name2 = m_Achievements[j].m_AchievementName;
-                int reward2 = m_Achievements[j].m_Reward;
-                int markup2 = m_Achievements[j].m_Markup;
+                string achievementName = m_Achievements[j].m_AchievementName;
+                int reward = m_Achievements[j].m_Reward;
+                int markup = m_Achievements[j].m_Markup;
                 GameObject button = Instantiate(m_Btn) as GameObject;
-                button.transform.FindChild("AchievementName_Label").GetComponent<UILabel>().text = name2;
-                button.transform.FindChild("GlodCount_Label").GetComponent<UILabel>().text = "获得" + reward2.ToString() + "金币";
-                button.transform.FindChild("Markup_Label").GetComponent<UILabel>().text = markup2.ToString();
+                button.transform.FindChild("AchievementName_Label").GetComponent<UILabel>().text = achievementName;
+                button.transform.FindChild("GlodCount_Label").GetComponent<UILabel>().text = "获得" + reward.ToString() + "金币";
+                button.transform.FindChild("Markup_Label").GetComponent<UILabel>().text = markup.ToString();
                 button.transform.localScale = m_Scale;
 
                 #region "//未领取的成就和已经领取的成就分开存储."
@@ -375,14 +375,14 @@ public class AchievementControl : MonoBehaviour
             {
                 while (true)
                 {
-                    int m = Random.Range(0, m_CurrentRandom.Count);
+                    int index = Random.Range(0, m_CurrentRandom.Count);
                     if (m_RandomVals.Count >= 3)
                     {
                         break;
                     }
-                    if (!m_RandomVals.Contains(m))
+                    if (!m_RandomVals.Contains(index))
                     {
-                        m_RandomVals.Add(m);
+                        m_RandomVals.Add(index);
                     }
                 }
             }
@@ -397,35 +397,35 @@ public class AchievementControl : MonoBehaviour
             }
             #endregion
             #region"存储随机生成的成就的信息."
-            // New2 collects the chosen Achievement objects themselves. They come from the
+            // newSet collects the chosen Achievement objects themselves. They come from the
             // gameData.dat list, so their m_Markup values are ones OnClickEvent can find there.
-            List<Achievement> New2 = new List<Achievement>();
+            List<Achievement> newSet = new List<Achievement>();
             for (int n = 0; n < m_RandomVals.Count; n++)
             {
-                string name = m_CurrentRandom[m_RandomVals[n]].m_AchievementName;
+                string achievementName = m_CurrentRandom[m_RandomVals[n]].m_AchievementName;
                 int reward = m_CurrentRandom[m_RandomVals[n]].m_Reward;
                 int markup = m_CurrentRandom[m_RandomVals[n]].m_Markup;
-                New2.Add(m_CurrentRandom[m_RandomVals[n]]);
+                newSet.Add(m_CurrentRandom[m_RandomVals[n]]);
                 // Drawn entries get a button with the Receive_Button handler attached; their
                 // Receive, OK and NO children keep their prefab state.
                 GameObject button = Instantiate(m_Btn) as GameObject;
-                button.transform.FindChild("AchievementName_Label").GetComponent<UILabel>().text = name;
+                button.transform.FindChild("AchievementName_Label").GetComponent<UILabel>().text = achievementName;
                 button.transform.FindChild("GlodCount_Label").GetComponent<UILabel>().text = "获得" + reward.ToString() + "金币";
                 button.transform.FindChild("Markup_Label").GetComponent<UILabel>().text = markup.ToString();
                 button.transform.localScale = m_Scale;
                 //当没有领取这个成就的时候，注册触发事件.
                 UIEventListener.Get(button.transform.FindChild("Receive_Button").gameObject).onClick += OnClickEvent;
-                CumulativeNoReceive.Add(button);
+                drawnAchievement.Add(button);
             }
             #endregion
             #region"序列化生成的具体成就的数据，以便查看."
-            string dataRandom = JsonFx.Json.JsonWriter.Serialize(New2);
+            string dataRandom = JsonFx.Json.JsonWriter.Serialize(newSet);
             // FileUtility takes its file name from the static s_FileName, so the name must be set
             // right before CreateFile. The set saved here is what the next Start reads from
             // randomData.dat.
             FileUtility.s_FileName = "randomData.dat";
             FileUtility.CreateFile(dataRandom, true);
-            Debug.Log("取到新的随机数量:" + New2.Count);
+            Debug.Log("取到新的随机数量:" + newSet.Count);
             #endregion        
         }
         #region"排序节点，以便能够在Windows中从上到下排列顺序."
@@ -439,10 +439,10 @@ public class AchievementControl : MonoBehaviour
             hasReceiveAchievement[i].transform.parent = m_Parent;
             hasReceiveAchievement[i].transform.localScale = m_Scale;
         }
-        for (int i = 0; i < CumulativeNoReceive.Count; i++)
+        for (int i = 0; i < drawnAchievement.Count; i++)
         {
-            CumulativeNoReceive[i].transform.parent = m_Parent;
-            CumulativeNoReceive[i].transform.localScale = m_Scale;
+            drawnAchievement[i].transform.parent = m_Parent;
+            drawnAchievement[i].transform.localScale = m_Scale;
         }
         for (int i = 0; i < notOkAchievement.Count; i++)
         {
@@ -472,18 +472,18 @@ public class AchievementControl : MonoBehaviour
             m_BtnAnim.SetActive(false);
             Debug.Log("领取了所有完成的成就");
         }
-        Transform tmp = current.transform.parent;
+        Transform button = current.transform.parent;
         current.SetActive(false);
-        tmp.FindChild("OK_Button").gameObject.SetActive(true);
+        button.FindChild("OK_Button").gameObject.SetActive(true);
         //领取成就，修改成就的状态，主要是IsReceive.
-        string temp = tmp.FindChild("Markup_Label").GetComponent<UILabel>().text;
+        string markupText = button.FindChild("Markup_Label").GetComponent<UILabel>().text;
         // int.Parse throws if the label text is not a number. Every entry of the gameData.dat list
         // with this markup is marked claimed and pays its m_Reward. goldNum reads as 0 when unset,
         // so a reward of 50 on 120 stored coins leaves 170.
-        int marku = int.Parse(temp);
+        int markup = int.Parse(markupText);
         for (int i = 0; i < m_Achievements.Count; i++)
         {
-            if (m_Achievements[i].m_Markup == marku)
+            if (m_Achievements[i].m_Markup == markup)
             {
                 m_Achievements[i].m_IsReceive = 1;
                 PlayerPrefs.SetInt("goldNum", PlayerPrefs.GetInt("goldNum") + m_Achievements[i].m_Reward);
