@@ -57,7 +57,7 @@ public class MapControl : MonoBehaviour {
 
 	void timego(){
 
-		timeg.text = "游戏中 ，第 "+  a++ +" 秒";
+		timeg.text = "游戏中 ，第 "+  gameSeconds++ +" 秒";
 		shaguai.text = " 杀怪 "+ StateMain.shaguai +" 只 ";
 	}
 
@@ -106,8 +106,7 @@ public class MapControl : MonoBehaviour {
 			
 			double cTime;
 			
-			Vector3 ap3 = curMap.transform.position;
-			if (ap3.z <= -1 && null==nextMap)
+			if (curMap.transform.position.z <= -1 && null==nextMap)
 			{
 				
 				nextMap = huan(curNum+=1);
@@ -326,7 +325,7 @@ public class MapControl : MonoBehaviour {
         }
     }
 
-    private void PigIceFireLighting(GameObject Tpig)
+    private void PigIceFireLighting(GameObject pigPrefab)
     {
         angle = (180.0f / Mathf.PI) * Mathf.Atan((Input.mousePosition.y - girlP.y) / (Input.mousePosition.x - girlP.x));
         if (Input.mousePosition.y - girlP.y > 0)
@@ -354,19 +353,19 @@ public class MapControl : MonoBehaviour {
         angle = 0;
         pigTransform.localScale = new Vector3(5, 5, 5);
         pigTransform.localEulerAngles = new Vector3(0, angle, 0);
-        project = Instantiate(Tpig, new Vector3(GirlTransformPosition.x, GirlTransformPosition.y, GirlTransformPosition.z), pigTransform.rotation);
-        ((GameObject)project).name = Tpig.name + string.Empty;
+        project = Instantiate(pigPrefab, new Vector3(GirlTransformPosition.x, GirlTransformPosition.y, GirlTransformPosition.z), pigTransform.rotation);
+        ((GameObject)project).name = pigPrefab.name + string.Empty;
     }
 
 
-    private int a;
+    private int gameSeconds;
     private float angle;
     private bool canShoot = false;
-    private Vector3 nowV3;
+    private Vector3 big4Origin;
 
     public void Big4Pro()
     {
-        nowV3 = GirlTransformPosition;
+        big4Origin = GirlTransformPosition;
         Big4ProDo();
         Invoke("Big4ProDo", 0.45f);
         Invoke("Big4ProDo", 0.9f);
@@ -378,7 +377,7 @@ public class MapControl : MonoBehaviour {
         {
 
             pigTransform.localEulerAngles = new Vector3(0, 0, 0);
-            project = Instantiate(pigBig, new Vector3(nowV3.x - 4.5f + i * 3, nowV3.y, nowV3.z - 3), pigTransform.rotation);
+            project = Instantiate(pigBig, new Vector3(big4Origin.x - 4.5f + i * 3, big4Origin.y, big4Origin.z - 3), pigTransform.rotation);
             ((GameObject)project).name = "bpTE";
 
         }
