@@ -26,7 +26,7 @@ public class NewEnemy : MonoBehaviour
 	private bool addEnemyOk;
 	private int mapId;
 	private float scale=2;
-	private float ta;
+	private float spawnsDue;
 	private MapControl mc;
 	private EnemyControl ec;
 	private AudioControl AS;
@@ -46,7 +46,7 @@ public class NewEnemy : MonoBehaviour
 		addEnemyOk = false;
 		freakArray = null;
 		freakArrayNum = 0;
-		ta = 0;
+		spawnsDue = 0;
 		linNum = 2;
 		if(PlayerPrefs.GetInt("IsOKNewbieGuide")<5)//刚开始小怪物较稀少
 		{
@@ -62,8 +62,8 @@ public class NewEnemy : MonoBehaviour
 
 	public float m_ChuGuaiTime = 45;
 	private int firstMonsterNumberAdd = 1;
-	private float t;
-	private float t2;
+	private float cycleSecond;
+	private float cycleGrowth;
 	private int speedOfMoveSomeTimes;
 	private void DoTime()
 	{
@@ -72,8 +72,8 @@ public class NewEnemy : MonoBehaviour
 			return;
 		}
 
-		t++;
-		if(t==40)
+		cycleSecond++;
+		if(cycleSecond==40)
 		{
 			linNumM = linNum+firstMonsterNumberAdd;
 			linNum = 0;
@@ -82,36 +82,36 @@ public class NewEnemy : MonoBehaviour
 				firstMonsterNumberAdd--;
 			}
 		}
-		else if(t== m_ChuGuaiTime && StateMain.OnGame)
+		else if(cycleSecond== m_ChuGuaiTime && StateMain.OnGame)
 		{
 			print("-------------------------\n     一大波外星人即将来袭 \n-------------------------");
 			ALotsOfMonster();
 			AS.ALatsOfMonster();
 		}
-		else if(t==46)
+		else if(cycleSecond==46)
 		{
 			linNum = linNumM*1.5f;
 		}
-		else if(t==50)
+		else if(cycleSecond==50)
 		{
 			linNum = 0;
 		}
-		else if (t==58)
+		else if (cycleSecond==58)
 		{
-			t2+=0.5f;
-			linNum = 2+t2*0.5f;
-			t = 0;
+			cycleGrowth+=0.5f;
+			linNum = 2+cycleGrowth*0.5f;
+			cycleSecond = 0;
 		}
 	}
 
 	void Update () 
 	{
 		
-		ta = (StateMain.GameM-lastMs)/myDistances;
-		if(addEnemyOk &&ta>1)
+		spawnsDue = (StateMain.GameM-lastMs)/myDistances;
+		if(addEnemyOk &&spawnsDue>1)
 		{
 			lastMs = StateMain.GameM;
-			while(ta>0)
+			while(spawnsDue>0)
 			{
 				if(freakArrayNum<freakArray.Length && StateMain.MonsterList.Count<=40)
 				{
@@ -121,7 +121,7 @@ public class NewEnemy : MonoBehaviour
 				{
 					break;
 				}
-				ta--;
+				spawnsDue--;
 			}
 		}
 		else if(addEnemyOk &&StateMain.GameM-lastMs>myDistances &&freakArrayNum<freakArray.Length && StateMain.MonsterList.Count<=40)
@@ -354,19 +354,19 @@ public class NewEnemy : MonoBehaviour
 	{
 		if(StateMain.OnGame)
 		{
-			int a = Random.Range(0, 6);
-			int aa = Random.Range(0, 2);
-			if(aa>0)
+			int enemyIndex = Random.Range(0, 6);
+			int xOffset = Random.Range(0, 2);
+			if(xOffset>0)
 			{
-				aa = 3;
+				xOffset = 3;
 			}
 			else 
 			{
-				aa = -3;
+				xOffset = -3;
 			}
-			GameObject go=Instantiate(standEnemy[a],new Vector3(gameObject.transform.position.x+aa,gameObject.transform.position.y+1,gameObject.transform.position.z+30),rmPig.gameObject.transform.rotation)as GameObject;
+			GameObject go=Instantiate(standEnemy[enemyIndex],new Vector3(gameObject.transform.position.x+xOffset,gameObject.transform.position.y+1,gameObject.transform.position.z+30),rmPig.gameObject.transform.rotation)as GameObject;
 			go.transform.parent = enemyParent.transform;
-			go.gameObject.transform.localEulerAngles = new Vector3(0,180+8*aa,0);
+			go.gameObject.transform.localEulerAngles = new Vector3(0,180+8*xOffset,0);
 		}
 	}
 	public GameObject aLotsOf;
