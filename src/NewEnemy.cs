@@ -293,9 +293,9 @@ public class NewEnemy : MonoBehaviour
                     zZF = 40;
                 }
                 GameObject go = Instantiate(gob, new Vector3(gameObject.transform.position.x + xZF,
-                    gameObject.transform.position.y + yAdd, gameObject.transform.position.z + zZF), rmPig.gameObject.transform.rotation) as GameObject;
+                    gameObject.transform.position.y + yAdd, gameObject.transform.position.z + zZF), rmPig.transform.rotation) as GameObject;
                 diaoyong++;
-                go.gameObject.transform.localEulerAngles = new Vector3(0, 180, 0);
+                go.transform.localEulerAngles = new Vector3(0, 180, 0);
                 go.transform.localScale = new Vector3(scale, scale, scale);
                 go.transform.parent = enemyParent.transform;
                 go.name = mapId+string.Empty;
@@ -364,9 +364,9 @@ public class NewEnemy : MonoBehaviour
 			{
 				xOffset = -3;
 			}
-			GameObject go=Instantiate(standEnemy[enemyIndex],new Vector3(gameObject.transform.position.x+xOffset,gameObject.transform.position.y+1,gameObject.transform.position.z+30),rmPig.gameObject.transform.rotation)as GameObject;
+			GameObject go=Instantiate(standEnemy[enemyIndex],new Vector3(gameObject.transform.position.x+xOffset,gameObject.transform.position.y+1,gameObject.transform.position.z+30),rmPig.transform.rotation)as GameObject;
 			go.transform.parent = enemyParent.transform;
-			go.gameObject.transform.localEulerAngles = new Vector3(0,180+8*xOffset,0);
+			go.transform.localEulerAngles = new Vector3(0,180+8*xOffset,0);
 		}
 	}
 	public GameObject aLotsOf;
