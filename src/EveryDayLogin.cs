@@ -6,7 +6,7 @@ public class EveryDayLogin : MonoBehaviour
     int everyNum;
     int newLoginDay;     //登录那天
     double day;          //过了多少天。
-    int sec = 86400;
+    int secondsPerDay = 86400;
 
     int fristLogin;
 
@@ -51,7 +51,7 @@ public class EveryDayLogin : MonoBehaviour
         everyNum = PlayerPrefs.GetInt("everyNum");
         newLoginDay = PlayerPrefs.GetInt("loginDay");
         CurPositionInit();
-		day = (int)(System.DateTime.UtcNow - new System.DateTime(1970, 1, 1, 0, 0, 0, 0)).TotalSeconds / sec;                    
+		day = (int)(System.DateTime.UtcNow - new System.DateTime(1970, 1, 1, 0, 0, 0, 0)).TotalSeconds / secondsPerDay;                    
 		if (newLoginDay == 0) {
 			PlayerPrefs.SetInt ("loginDay", (int)day);
 			PlayerPrefs.SetInt ("everyNum", 1); 
@@ -132,9 +132,9 @@ public class EveryDayLogin : MonoBehaviour
             if (!file.Exists)
             {
                 Debug.Log("不存在文件:gameData.dat");
-                string s_FileName = "gameData.dat";
-                m_Path = FileUtility.GetDataRawPath() + "/" + s_FileName;
-                StartCoroutine(ReadData(s_FileName));
+                string fileName = "gameData.dat";
+                m_Path = FileUtility.GetDataRawPath() + "/" + fileName;
+                StartCoroutine(ReadData(fileName));
             }
         }
         else
@@ -166,9 +166,9 @@ public class EveryDayLogin : MonoBehaviour
             if (!file.Exists)
             {
                 Debug.Log("不存在文件:randomData.dat");
-                string s_FileName = "randomData.dat";
-                m_Path = FileUtility.GetDataRawPath() + "/" + s_FileName;
-                StartCoroutine(ReadData(s_FileName));
+                string fileName = "randomData.dat";
+                m_Path = FileUtility.GetDataRawPath() + "/" + fileName;
+                StartCoroutine(ReadData(fileName));
             }
         }
         else
@@ -211,11 +211,11 @@ public class EveryDayLogin : MonoBehaviour
         PlayerPrefs.SetInt("EveryDayLoginIsReward", 0);
         m_Reward.collider.enabled = false;
         m_Reward.GetComponent<UIButton>().UpdateColor(false, false);
-        GameObject _go = Instantiate(m_Glod) as GameObject;
-        _go.transform.parent = m_Parent;
-        _go.transform.localPosition = m_Pos;
-        _go.transform.localScale = new Vector3(1024, 1024, 1024);
-        StartCoroutine(ActiryGravity(_go));
+        GameObject gold = Instantiate(m_Glod) as GameObject;
+        gold.transform.parent = m_Parent;
+        gold.transform.localPosition = m_Pos;
+        gold.transform.localScale = new Vector3(1024, 1024, 1024);
+        StartCoroutine(ActiryGravity(gold));
         switch (everyNum)
         {
             case 0:
@@ -260,9 +260,9 @@ public class EveryDayLogin : MonoBehaviour
                 sources.Play();
             }            
         }
-        foreach (Transform _trans in go.transform)
+        foreach (Transform coin in go.transform)
         {
-            _trans.rigidbody.useGravity = true;
+            coin.rigidbody.useGravity = true;
         }
         yield return new WaitForSeconds(0.6f);
         Destroy(go);
