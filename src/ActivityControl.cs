@@ -39,7 +39,7 @@ public class ActivityControl : MonoBehaviour
         UIEventListener.Get(btnReturnSeting).onClick = UIEventListener.Get(btnReturnInfo).onClick = UIEventListener.Get(bPRButton).onClick = UIEventListener.Get(btnReturnShop).onClick = goBack;
         UIEventListener.Get(gameStart).onClick = GameStart;
 
-        myViewShow(1);
+        myViewShow(StateMain.showLogo);
     }
     /// <summary>
     /// 控制背景音乐的播放与停止
@@ -76,11 +76,11 @@ public class ActivityControl : MonoBehaviour
 
         switch (curShow)
         {
-            case 1:                
+            case StateMain.showLogo:                
                 logo.SetActive(true);
                 break;
 
-            case 2:
+            case StateMain.showMain:
                 // Case 2 reactivates any inactive entry of m_MenuButton before showing main.
                 for (int i = 0; i < m_MenuButton.Length; i++)
                 {
@@ -93,22 +93,22 @@ public class ActivityControl : MonoBehaviour
                 rightUp.SetActive(false);
                 break;
             
-            case 3:
+            case StateMain.showMyInfo:
                 myInfo.SetActive(true);
                 break;
             
-            case 4:
+            case StateMain.showSeting:
                 seting.SetActive(true);
                 rightUp.SetActive(false);
                 break;
             
-            case 5:
+            case StateMain.showShop:
                 shop.SetActive(true);               
                 break;
-            case 7:
+            case StateMain.showBuyProp:
                 buyProp.SetActive(true);
                 break;
-            case 6:
+            case StateMain.showGameover:
                 gameover.SetActive(true);
                 break;
         }
@@ -123,7 +123,7 @@ public class ActivityControl : MonoBehaviour
     {
         if (button.tag == "goReturn")
         {
-            myViewShow(2);
+            myViewShow(StateMain.showMain);
         }
     }
 
