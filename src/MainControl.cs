@@ -29,34 +29,34 @@ public class MainControl : MonoBehaviour{
 
     private void CoinAddClick(GameObject button)
     {
-        ac.myViewShow(2);
+        ac.myViewShow(StateMain.showMain);
     }
 
     private void HeartAddClick(GameObject button)
     {
-        ac.myViewShow(2);
+        ac.myViewShow(StateMain.showMain);
     }
 
 
     private void EnterInfo(GameObject button)
     {
 
-        ac.myViewShow(3);
+        ac.myViewShow(StateMain.showMyInfo);
     }
 
     private void EnterLeader(GameObject button)
     {
-        ac.myViewShow(3);
+        ac.myViewShow(StateMain.showMyInfo);
     }
 
     private void EnterSeting(GameObject button)
     {
-        ac.myViewShow(4);
+        ac.myViewShow(StateMain.showSeting);
     }
 
     private void EnterShop(GameObject button)
     {
-        ac.myViewShow(5);
+        ac.myViewShow(StateMain.showShop);
     }
 
     private void EnterStart(GameObject button)
@@ -65,19 +65,19 @@ public class MainControl : MonoBehaviour{
         {
             m_GameMenuButton[i].SetActive(false);
         }
-        ac.myViewShow(7);
+        ac.myViewShow(StateMain.showBuyProp);
     }
 
     private void EnterShopCoin(GameObject button)
     {
         Debug.Log("点击了 金子购买");
-        ac.myViewShow(5);
+        ac.myViewShow(StateMain.showShop);
     }
 
     private void EnterShopHeart(GameObject button)
     {
         Debug.Log("点击了 心形购买");
-        ac.myViewShow(5);
+        ac.myViewShow(StateMain.showShop);
     }
 
 	
