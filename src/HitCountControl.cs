@@ -104,9 +104,9 @@ public class HitCountControl : MonoBehaviour {
 
 	public void BigShowAttackTimes()
 	{ 
-		int x = m_HitCount / combomYanHuaNum;
-		x = x * combomYanHuaNum;
-			Big.text = x.ToString ();
+		int comboCount = m_HitCount / combomYanHuaNum;
+		comboCount = comboCount * combomYanHuaNum;
+			Big.text = comboCount.ToString ();
 			Big.transform.localScale = new Vector3 (3f, 3f, 3f);
 			Big.transform.GetComponent <TweenScale>().PlayForward ();
 			
@@ -114,7 +114,7 @@ public class HitCountControl : MonoBehaviour {
 			Big.transform.localPosition = new Vector3(-520,-380,0);
 		 ViewFireWork();
 		if(!IsInvoking("move")){
-		GoldBang(x);
+		GoldBang(comboCount);
 		InvokeRepeating("move",0f,0.02f);
 		}
 	}
@@ -142,8 +142,8 @@ public class HitCountControl : MonoBehaviour {
 		if(GoldNum != null){
 			GoldNum.text = num.ToString();
 			GoldNum.GetComponent<UIWidget>().alpha = 0;
-			GoldNum.transform.localScale = (Vector2)new Vector2 (40f,40f);
-			GoldNum.transform.localPosition = (Vector2)new Vector2 (numX,numY);
+			GoldNum.transform.localScale = new Vector2 (40f,40f);
+			GoldNum.transform.localPosition = new Vector2 (numX,numY);
 		}
 	}
 
@@ -152,25 +152,25 @@ public class HitCountControl : MonoBehaviour {
 		numScale--;
 		if(numScale<=1){
 			numScale-=0.2f;
-			GoldNum.transform.localScale = (Vector2)new Vector2 (numScale,numScale);
+			GoldNum.transform.localScale = new Vector2 (numScale,numScale);
 			CancelInvoke("move");
 			InvokeRepeating("GoldBang2",0.5f,0.02f);
 		}
 		GoldNum.GetComponent<UIWidget>().alpha = numAlpha;
-		GoldNum.transform.localScale = (Vector2)new Vector2 (numScale,numScale);
+		GoldNum.transform.localScale = new Vector2 (numScale,numScale);
 	}
 
 	void GoldBang2(){
 		numX/=1.1f;
 		numY/=1.1f;
 		numScale*=0.95f;
-		GoldNum.transform.localPosition = (Vector2)new Vector2 (numX,numY);
-		GoldNum.transform.localScale = (Vector2)new Vector2 (numScale,numScale);
+		GoldNum.transform.localPosition = new Vector2 (numX,numY);
+		GoldNum.transform.localScale = new Vector2 (numScale,numScale);
 		if(numX>-1){
 			CancelInvoke("GoldBang2");
-			GoldNum.transform.localScale = (Vector2)new Vector2 (0,0);
-			int x = int.Parse(GoldNum.text);
-			StateMain.CoinNum+=x;
+			GoldNum.transform.localScale = new Vector2 (0,0);
+			int gold = int.Parse(GoldNum.text);
+			StateMain.CoinNum+=gold;
 		}
 	}
 
