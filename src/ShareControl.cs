@@ -33,16 +33,16 @@ public class ShareControl : MonoBehaviour {
         sinaWeiboConf.Add("app_secret", "YOUR_SINAWEIBO_APP_SECRET");
         sinaWeiboConf.Add("redirect_uri", "http://www.sharesdk.cn");
         ShareSDK.setPlatformConfig(PlatformType.SinaWeibo, sinaWeiboConf);
-        Hashtable tencentWeiCouConf = new Hashtable();
-        tencentWeiCouConf.Add("app_id", "YOUR_RENREN_APP_ID");
-        tencentWeiCouConf.Add("app_key", "YOUR_RENREN_APP_KEY");
-        tencentWeiCouConf.Add("secret_key", "YOUR_RENREN_SECRET_KEY");
-        ShareSDK.setPlatformConfig(PlatformType.Renren, tencentWeiCouConf);
-        Hashtable qqConf = new Hashtable();
-        qqConf.Add("app_key", "YOUR_QQ_APP_ID");
-        qqConf.Add("app_secret", "YOUR_QQ_APP_KEY");
-        qqConf.Add("redirect_uri", "http://www.sharesdk.cn");
-        ShareSDK.setPlatformConfig(PlatformType.TencentWeibo, qqConf);
+        Hashtable renrenConf = new Hashtable();
+        renrenConf.Add("app_id", "YOUR_RENREN_APP_ID");
+        renrenConf.Add("app_key", "YOUR_RENREN_APP_KEY");
+        renrenConf.Add("secret_key", "YOUR_RENREN_SECRET_KEY");
+        ShareSDK.setPlatformConfig(PlatformType.Renren, renrenConf);
+        Hashtable tencentWeiboConf = new Hashtable();
+        tencentWeiboConf.Add("app_key", "YOUR_QQ_APP_ID");
+        tencentWeiboConf.Add("app_secret", "YOUR_QQ_APP_KEY");
+        tencentWeiboConf.Add("redirect_uri", "http://www.sharesdk.cn");
+        ShareSDK.setPlatformConfig(PlatformType.TencentWeibo, tencentWeiboConf);
         Hashtable qZoneConf = new Hashtable();
         qZoneConf.Add("app_id", "YOUR_QQ_APP_ID");
         qZoneConf.Add("app_key", "YOUR_QQ_APP_KEY");
@@ -52,9 +52,9 @@ public class ShareControl : MonoBehaviour {
         ShareSDK.setPlatformConfig(PlatformType.WeChat, wechatConf);
         ShareSDK.setPlatformConfig(PlatformType.WeChatMoments, wechatConf);
         ShareSDK.setPlatformConfig(PlatformType.WeChatFavorites, wechatConf);
-        Hashtable qzonePlatConf = new Hashtable();
-        qzonePlatConf.Add("app_id", "YOUR_QQ_APP_ID");
-        ShareSDK.setPlatformConfig(PlatformType.QQ, qzonePlatConf);
+        Hashtable qqConf = new Hashtable();
+        qqConf.Add("app_id", "YOUR_QQ_APP_ID");
+        ShareSDK.setPlatformConfig(PlatformType.QQ, qqConf);
 
     }
     public void OnShareClickEvent(GameObject go)
