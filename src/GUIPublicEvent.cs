@@ -63,8 +63,8 @@ public class GUIPublicEvent : MonoBehaviour {
 
     public void ShowSetting()
     {
-        int value = PlayerPrefs.GetInt("IsOKNewbieGuide");
-        if (value <= 2)
+        int guideState = PlayerPrefs.GetInt("IsOKNewbieGuide");
+        if (guideState <= 2)
             return;
         MainBgColorFrom();
         SetSpringPosition(m_SettingPanel, new Vector3(2350, 0, 0));
@@ -190,11 +190,11 @@ public class GUIPublicEvent : MonoBehaviour {
             SetSpringPosition(m_ShopPanel, new Vector3(-2000, -108, 0));
         }
         m_TopAnchor.SetActive(false);
-        int value = PlayerPrefs.GetInt("IsStartGameToProp");
+        int isStartGameToProp = PlayerPrefs.GetInt("IsStartGameToProp");
         int isAchievementToShop = PlayerPrefs.GetInt("IsAchievementToShop");
         int isMyInfoToShop = PlayerPrefs.GetInt("IsMyInfoToShop");
-        Debug.Log("IsStartGameToProp=" + value + "IsAchievementToShop=" + isAchievementToShop + "IsMyInfoToShop=" + isMyInfoToShop);
-        if (value == 1)
+        Debug.Log("IsStartGameToProp=" + isStartGameToProp + "IsAchievementToShop=" + isAchievementToShop + "IsMyInfoToShop=" + isMyInfoToShop);
+        if (isStartGameToProp == 1)
         {
             ShowProp();
         }
@@ -207,7 +207,7 @@ public class GUIPublicEvent : MonoBehaviour {
             ShowInfo();
         }
         ShowMainMenu();
-        if (value == 1 || isAchievementToShop == 1 || isMyInfoToShop == 1)
+        if (isStartGameToProp == 1 || isAchievementToShop == 1 || isMyInfoToShop == 1)
         {
             HideMainMenu();
         }
@@ -216,8 +216,8 @@ public class GUIPublicEvent : MonoBehaviour {
     public void ShowInfo()
     {
         HideMainMenu();
-        int breastDx = PlayerPrefs.GetInt("playLv") / 10 + 2;
-        m_HPControl.UpdateBlood(breastDx);
+        int blood = PlayerPrefs.GetInt("playLv") / 10 + 2;
+        m_HPControl.UpdateBlood(blood);
         MainBgColorFrom();
         SetSpringPosition(m_InfoPanel, new Vector3(0, 62, 0));
         m_TopAnchor.SetActive(true);
