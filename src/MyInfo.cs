@@ -55,8 +55,8 @@ public class MyInfo : MonoBehaviour {
         {
             hp = GameObject.FindGameObjectWithTag("HPControl").GetComponent<HPControl>();
         }
-        int add = PlayerPrefs.GetInt("playLv") / 10 + 2;
-        hp.UpdateBlood(add);
+        int blood = PlayerPrefs.GetInt("playLv") / 10 + 2;
+        hp.UpdateBlood(blood);
 		playerLv = PlayerPrefs.GetInt("playLv");
         if (playerLv > 0)
         {
