@@ -139,7 +139,7 @@ public class GirlRun: MonoBehaviour
 		float hudu = jiaodu * Mathf.PI / 180;
 		x = Mathf.Cos(hudu) * banjing;
 		z = Mathf.Sin(hudu) * banjing;
-		huojian.gameObject.transform.localPosition = new Vector3(x, y, z);
+		huojian.transform.localPosition = new Vector3(x, y, z);
 	}
     /** 吃到金币的回调函数 */
 	public void DoIt(GameObject go)
@@ -150,8 +150,7 @@ public class GirlRun: MonoBehaviour
 		//***********************************   
 		StateMain.CoinNum++;
 		//记录金币变化
-		int CoinNum = PlayerPrefs.GetInt("goldNum") + 1;
-		PlayerPrefs.SetInt("goldNum",CoinNum);
+		PlayerPrefs.SetInt("goldNum",PlayerPrefs.GetInt("goldNum") + 1);
 		//*********** 移到金币收集时的处理特殊作用 ******//
 		if (achievementSituation == null)
 		{
