@@ -17,9 +17,9 @@ public class SetingControl : MonoBehaviour
     public float temps4Start;
     void Start()
     {
-        float tem = m_Music.value;
-        Debug.Log(tem+"**SetingControl Start*"+temps4Start+"**"+m_BackgroundMusic.volume);
-        UIPlaySound[] m_UIPS = GameObject.FindObjectsOfType<UIPlaySound>();
+        float musicSlider = m_Music.value;
+        Debug.Log(musicSlider+"**SetingControl Start*"+temps4Start+"**"+m_BackgroundMusic.volume);
+        UIPlaySound[] scenePlaySounds = GameObject.FindObjectsOfType<UIPlaySound>();
         
         for (int i = 0; i < m_NoFind.Length; i++)
         {
@@ -28,9 +28,9 @@ public class SetingControl : MonoBehaviour
         m_Music.value = PlayerPrefs.GetFloat("musci");
         m_Sound.value = PlayerPrefs.GetFloat("sound");
         m_BackgroundMusic.volume = m_Music.value;
-        for (int i = 0; i < m_UIPS.Length; i++)
+        for (int i = 0; i < scenePlaySounds.Length; i++)
         {
-            m_UIPSList.Add(m_UIPS[i]);
+            m_UIPSList.Add(scenePlaySounds[i]);
         }
         for (int i = 0; i < m_UIPSList.Count; i++)
         {
@@ -57,10 +57,10 @@ public class SetingControl : MonoBehaviour
     } 
     private void PlayMusciWait()
     {
-        float tem = m_Music.value;
-        float p = PlayerPrefs.GetFloat("musci");
-        m_BackgroundMusic.volume = p;
-        Debug.Log(tem + "**PlayMusciWait*" + p + "**" + m_BackgroundMusic.volume);
+        float musicSlider = m_Music.value;
+        float savedMusic = PlayerPrefs.GetFloat("musci");
+        m_BackgroundMusic.volume = savedMusic;
+        Debug.Log(musicSlider + "**PlayMusciWait*" + savedMusic + "**" + m_BackgroundMusic.volume);
     }
     public void OnSoundChangeEvent()
     {
