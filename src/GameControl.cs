@@ -26,8 +26,7 @@ public class GameControl : MonoBehaviour
         }
         else
             SkillBar.fillAmount = StateMain.SkillPower;
-        int temp = (int)(SkillBar.fillAmount * 100);
-        skillNum.text = temp + " %";
+        skillNum.text = (int)(SkillBar.fillAmount * 100) + " %";
     }
 
 
