@@ -12,6 +12,6 @@ public class testPref : MonoBehaviour
 
     void Update()
     {
-        t.transform.localPosition += Vector3.right * Time.deltaTime * m_Speed;
+        t.localPosition += Vector3.right * Time.deltaTime * m_Speed;
     }
 }
