@@ -15,7 +15,7 @@ public class AttackEffect : MonoBehaviour {
 
     string[] EffectName3 = new string[] { "c01", "c02", "c03" };
     
-    private int thisName;
+    private int frameIndex;
     private int thisLength;
     private int randomIndex = -1;//随机数的取值
     private string[] effect;
@@ -33,8 +33,8 @@ public class AttackEffect : MonoBehaviour {
     {
         // The index stops at the last frame and the destroy check runs after the sprite is set, so
         // the three c frames show c01, c02, c03, and c03 stays until the object is destroyed.
-        SkillWaitSprite.spriteName = effect[System.Math.Min(thisName++, thisLength - 1)];
-        if (thisName > thisLength)
+        SkillWaitSprite.spriteName = effect[System.Math.Min(frameIndex++, thisLength - 1)];
+        if (frameIndex > thisLength)
         {
             Destroy(gameObject);
         }
