@@ -81,7 +81,7 @@ public class ActivityControl : MonoBehaviour
                 break;
 
             case StateMain.showMain:
-                // Case 2 reactivates any inactive entry of m_MenuButton before showing main.
+                // The main view reactivates any inactive entry of m_MenuButton before showing main.
                 for (int i = 0; i < m_MenuButton.Length; i++)
                 {
                     if (!m_MenuButton[i].activeSelf)

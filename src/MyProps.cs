@@ -201,10 +201,10 @@ public class MyProps : MonoBehaviour {
 		}
 		else 
 		{
-			int guideState=PlayerPrefs.GetInt("IsOKNewbieGuide");
+			int bai=PlayerPrefs.GetInt("IsOKNewbieGuide");
 			StartCoroutine(BuyMsg("购买防护罩成功。"));
-			Debug.Log("IsOKNewbieGuide=="+guideState);
-			if(guideState!=2)
+			Debug.Log("IsOKNewbieGuide=="+bai);
+			if(bai!=2)
 			{
 				PlayerPrefs.SetInt("goldNum",PlayerPrefs.GetInt("goldNum")-300);
 			}

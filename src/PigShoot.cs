@@ -103,7 +103,7 @@ public class PigShoot : MonoBehaviour {
 			if(angle_ == 0f){
 				angle =0;
 			}else{
-				angle = 57.295780181884766f * Mathf.Atan(angle_/(gameObject.transform.position.z - target.transform.position.z));
+				angle = Mathf.Rad2Deg * Mathf.Atan(angle_/(gameObject.transform.position.z - target.transform.position.z));
 			}
 			if(gameObject.transform.position.z < target.transform.position.z){
 			}else{
@@ -287,7 +287,7 @@ public class PigShoot : MonoBehaviour {
 		if(offsetX == 0){
 			angle =0;
 		}else{
-			angle = 57.295780181884766f * Mathf.Atan((gameObject.transform.position.z - Girl.transform.position.z)/offsetX);
+			angle = Mathf.Rad2Deg * Mathf.Atan((gameObject.transform.position.z - Girl.transform.position.z)/offsetX);
 		}
 		if(gameObject.transform.position.z - Girl.transform.position.z>0){
 			if(angle >0){

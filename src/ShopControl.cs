@@ -339,10 +339,10 @@ public class ShopControl : MonoBehaviour {
 
     void OnEquipEvent(GameObject go)
     {
-        int fireState = PlayerPrefs.GetInt("BuyFire");
+        int bigState = PlayerPrefs.GetInt("BuyFire");
         int iceState = PlayerPrefs.GetInt("BuyIce");
         int lightingState = PlayerPrefs.GetInt("BuyLighting");
-        int bigState = PlayerPrefs.GetInt("BuyBig");
+        int juState = PlayerPrefs.GetInt("BuyBig");
 
         string weaponName = go.name.Split(new char[] { '_' }, System.StringSplitOptions.RemoveEmptyEntries)[1];
         
@@ -367,7 +367,7 @@ public class ShopControl : MonoBehaviour {
 
             string _temp = m_EquipButtons[i].name.Split(new char[] { '_' }, System.StringSplitOptions.RemoveEmptyEntries)[1];
 
-            if (fireState == 0 && _temp == PiLi)
+            if (bigState == 0 && _temp == PiLi)
             {
                 m_EquipButtons[i].collider.enabled = false;
                 m_EquipButtons[i].GetComponent<UIButton>().UpdateColor(false, false);
@@ -385,7 +385,7 @@ public class ShopControl : MonoBehaviour {
                 m_EquipButtons[i].GetComponent<UIButton>().UpdateColor(false, false);
             }
 
-            if (bigState == 0 && _temp == JuWuBa)
+            if (juState == 0 && _temp == JuWuBa)
             {
                 m_EquipButtons[i].collider.enabled = false;
                 m_EquipButtons[i].GetComponent<UIButton>().UpdateColor(false, false);
